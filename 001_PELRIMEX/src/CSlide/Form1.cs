@@ -1,0 +1,25 @@
+using ImageListView;
+using System.Timers;
+using System.Windows.Forms;
+namespace CSlide {
+    internal enum ImageEffect {
+        None, 
+        Grayscale
+    }
+
+    internal enum ImageSorting {
+        AsFound,
+        NameAscend,
+        NameDescend,
+        TakenAscend,
+        TakenDescend,
+        CreatedAscend,
+        CreatedDescend,
+        ModifiedAscend,
+        ModifiedDescend,
+        TypeAscend,
+        TypeDescend,
+        SizeAscend,
+        SizeDescend
+    }
+}

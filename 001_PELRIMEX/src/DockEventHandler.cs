@@ -1,0 +1,6 @@
+using Microsoft.VisualBasic;
+using System.IO.Compression;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using VB = Microsoft.VisualBasic;
+public delegate void DockEventHandler(object sender, BoolEventArgs e);

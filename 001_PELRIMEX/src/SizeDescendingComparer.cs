@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+public sealed class SizeDescendingComparer : IComparer<FileEntry> {
+
+	[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "StrCmpLogicalW")]
+	private static extern int StrCmpLogicalW(string String1, string String2);
+
+	public SizeDescendingComparer() {
+	}
+
+	public int Compare(FileEntry x, FileEntry y) {
+		if (x.Size() > y.Size()) {
+			return -1;
+		}
+		if (y.Size() > x.Size()) {
+			return 1;
+		}
+		return StrCmpLogicalW(y.FullPath(), x.FullPath());
+	}
+}

@@ -1,0 +1,40 @@
+using Microsoft.Win32;
+using System.Windows.Forms;
+
+public sealed class StartupRegistration {
+
+	public StartupRegistration() {
+	}
+
+	public static bool IsStartupEnabled(bool atcurrentusr) {
+		try {
+			RegistryKey val = ((!atcurrentusr) ? Registry.Users.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: true) : Registry.CurrentUser.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: true));
+			string text = (string)val.GetValue(Application.ProductName + ResourceStrings.ResolveString(53111878));
+			if (text != null && text == Application.ExecutablePath) {
+				return true;
+			}
+			return false;
+		}
+		catch {
+			return false;
+		}
+	}
+
+	public static bool SetStartupEnabled(bool atcurrentusr, bool enable) {
+		try {
+			RegistryKey val = ((!atcurrentusr) ? Registry.Users.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: true) : Registry.CurrentUser.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: true));
+			if (enable) {
+				val.SetValue(Application.ProductName + ResourceStrings.ResolveString(53111878), Application.ExecutablePath);
+				return true;
+			}
+			string text = Application.ProductName + ResourceStrings.ResolveString(53111878);
+			if (val.GetValue(text) != null) {
+				val.DeleteValue(text, throwOnMissingValue: false);
+			}
+			return true;
+		}
+		catch {
+			return false;
+		}
+	}
+}
