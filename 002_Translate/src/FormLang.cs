@@ -214,7 +214,7 @@ namespace Translate
             ToBoldPinkStyle = new DataGridViewCellStyle(gridLang.DefaultCellStyle) { BackColor = Pink, SelectionBackColor = PinkSelection };
             SetFonts();
             cboxEnc.Init(Encoding.Default);
-            foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.FrameworkCultures))
+            foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.AllCultures))
             {
                 cboxCulture.Items.Add(ci.NativeName);
             }
@@ -333,7 +333,7 @@ namespace Translate
         {
             if (cboxCulture.SelectedIndex > -1)
             {
-                foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.FrameworkCultures))
+                foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.AllCultures))
                 {
                     if (ci.NativeName.Equals(cboxCulture.SelectedItem))
                     {

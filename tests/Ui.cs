@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Reaches a window's private parts and answers the dialogs it shows.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Get<T>(object o, string name)
+        {
+            Type t = o as Type ?? o.GetType();
+            for (; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) return (T)f.GetValue(o is Type ? null : o);
+                PropertyInfo p = t.GetProperty(name, All);
+                if (p != null) return (T)p.GetValue(o is Type ? null : o);
+            }
+            throw new MissingMemberException(name);
+        }
+
+        public static void Set(object o, string name, object value)
+        {
+            Type t = o as Type ?? o.GetType();
+            for (; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) { f.SetValue(o is Type ? null : o, value); return; }
+                PropertyInfo p = t.GetProperty(name, All);
+                if (p != null) { p.SetValue(o is Type ? null : o, value); return; }
+            }
+            throw new MissingMemberException(name);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            Type t = o as Type ?? o.GetType();
+            for (; t != null; t = t.BaseType)
+            {
+                foreach (MethodInfo m in t.GetMethods(All))
+                {
+                    if (m.Name == name && m.GetParameters().Length == args.Length)
+                        return m.Invoke(o is Type ? null : o, args);
+                }
+            }
+            throw new MissingMethodException(name);
+        }
+
+        /// <summary>
+        /// Runs act; each modal window it opens is closed with answer. Returns the windows' titles.
+        /// </summary>
+        public static string Answer(DialogResult answer, Action act)
+        {
+            StringBuilder seen = new StringBuilder();
+            using (Timer timer = new Timer { Interval = 300 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (f.Modal)
+                        {
+                            seen.Append(f.Text).Append('|');
+                            f.DialogResult = answer;
+                            break;
+                        }
+                    }
+                };
+                timer.Start();
+                act();
+            }
+            return seen.ToString();
+        }
+
+        /// <summary>
+        /// A drop of path, as the system hands it to a window.
+        /// </summary>
+        public static DragEventArgs Drop(string path)
+        {
+            return new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+        }
+
+        public static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+}
