@@ -34,45 +34,14 @@ namespace Tests
             return Form;
         }
 
-        /// <summary>
-        /// A format-3 file: sections of (id, title, texts of (id, text)).
-        /// </summary>
         string Write(string name, string author, params Tuple<int, string, Tuple<int, string>[]>[] sections)
         {
-            string path = Path.Combine(Dir, name);
-            Encoding enc = Encoding.UTF8;
-            using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
-            {
-                bw.Write((byte)3);
-                bw.Write(enc.CodePage);
-                foreach (string s in new[] { "English", "en-US", author })
-                {
-                    bw.Write((byte)(enc.GetByteCount(s) - 1));
-                    bw.Write(enc.GetBytes(s));
-                }
-                bw.Write((ushort)sections.Max(s => s.Item1));
-                bw.Write((byte)0);
-                bw.Write((byte)sections.SelectMany(s => s.Item3).Max(t => t.Item1));
-                foreach (var s in sections)
-                {
-                    bw.Write((byte)s.Item1);
-                    bw.Write((byte)(enc.GetByteCount(s.Item2) - 1));
-                    bw.Write(enc.GetBytes(s.Item2));
-                    bw.Write((byte)s.Item3.Length);
-                    foreach (var t in s.Item3)
-                    {
-                        bw.Write((byte)t.Item1);
-                        bw.Write((byte)enc.GetByteCount(t.Item2));
-                        bw.Write(enc.GetBytes(t.Item2));
-                    }
-                }
-            }
-            return path;
+            return Ui.WriteLang(Path.Combine(Dir, name), "English", "en-US", author, sections);
         }
 
         static Tuple<int, string, Tuple<int, string>[]> Section(int id, string title, params Tuple<int, string>[] texts)
         {
-            return Tuple.Create(id, title, texts);
+            return Ui.Section(id, title, texts);
         }
 
         static Tuple<int, string> Text(int id, string text)

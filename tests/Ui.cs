@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -56,9 +57,23 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs act; each modal window it opens is closed with answer. Returns the windows' titles.
+        /// Runs act; each modal window it opens is closed with answer (OK through its accept button). Returns the windows' titles.
         /// </summary>
         public static string Answer(DialogResult answer, Action act)
+        {
+            return Answer(f =>
+            {
+                if (answer == DialogResult.OK && f.AcceptButton != null)
+                    f.AcceptButton.PerformClick();
+                else
+                    f.DialogResult = answer;
+            }, act);
+        }
+
+        /// <summary>
+        /// Runs act; each modal window it opens is handed to answer. Returns the windows' titles.
+        /// </summary>
+        public static string Answer(Action<Form> answer, Action act)
         {
             StringBuilder seen = new StringBuilder();
             using (Timer timer = new Timer { Interval = 300 })
@@ -70,7 +85,7 @@ namespace Tests
                         if (f.Modal)
                         {
                             seen.Append(f.Text).Append('|');
-                            f.DialogResult = answer;
+                            answer(f);
                             break;
                         }
                     }
@@ -94,6 +109,47 @@ namespace Tests
             string dir = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
+        }
+    
+
+        /// <summary>
+        /// A format-3 file: sections of (id, title, texts of (id, text)).
+        /// </summary>
+        public static string WriteLang(string path, string culture, string name, string author, params Tuple<int, string, Tuple<int, string>[]>[] sections)
+        {
+            Encoding enc = Encoding.UTF8;
+            using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
+            {
+                bw.Write((byte)3);
+                bw.Write(enc.CodePage);
+                foreach (string s in new[] { culture, name, author })
+                {
+                    bw.Write((byte)(enc.GetByteCount(s) - 1));
+                    bw.Write(enc.GetBytes(s));
+                }
+                bw.Write((ushort)sections.Max(s => s.Item1));
+                bw.Write((byte)0);
+                bw.Write((byte)sections.SelectMany(s => s.Item3).Max(t => t.Item1));
+                foreach (var s in sections)
+                {
+                    bw.Write((byte)s.Item1);
+                    bw.Write((byte)(enc.GetByteCount(s.Item2) - 1));
+                    bw.Write(enc.GetBytes(s.Item2));
+                    bw.Write((byte)s.Item3.Length);
+                    foreach (var t in s.Item3)
+                    {
+                        bw.Write((byte)t.Item1);
+                        bw.Write((byte)enc.GetByteCount(t.Item2));
+                        bw.Write(enc.GetBytes(t.Item2));
+                    }
+                }
+            }
+            return path;
+        }
+
+        public static Tuple<int, string, Tuple<int, string>[]> Section(int id, string title, params Tuple<int, string>[] texts)
+        {
+            return Tuple.Create(id, title, texts);
         }
     }
 }

@@ -10,7 +10,7 @@ using System.Drawing.Text;
 using System.IO;
 using System.Windows.Forms;
 
-public sealed class ImageViewer: ViewerFormBase {
+public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	private Int32 tickCount;
 	private Int32 imageCount;
 	private Int32 imageWidth;
@@ -144,9 +144,9 @@ public sealed class ImageViewer: ViewerFormBase {
 		}
 
 		SetTitle(Application.ProductName);
-		SetWindowLocation(Startup.WindowLocation);
-		SetBorderVisible(Startup.SingleClick);
-		SetCaptionVisible(Startup.SortFolders);
+		SafeLocation = Startup.WindowLocation;
+		Border = Startup.SingleClick;
+		TitleBar = Startup.SortFolders;
 		this.ShowInTaskbar = Startup.ShowExtensions;
 		zoomItem.Text = Decimal.Zero.ToString(ResourceStrings.ResolveString(53108179)) + ResourceStrings.ResolveString(53108197);
 		CreateBlankIcon();
@@ -164,9 +164,9 @@ public sealed class ImageViewer: ViewerFormBase {
 
 		minimizeItem.Enabled = Startup.ShowExtensions;
 		this.Opacity = Startup.Opacity / 100D;
-		ConfirmDelete = Startup.ConfirmDelete;
-		this.ApplyStartMode(Startup.StartMode);
-		RestoreWindowBounds();
+		SnapToEdges = Startup.ConfirmDelete;
+		this.Pin = (PELRIMEX.Com.PinMode)Startup.StartMode;
+		PinForm();
 		if (Startup.ShowToolbar)
 		{
 			toolbar.Visible = false;
@@ -198,20 +198,20 @@ public sealed class ImageViewer: ViewerFormBase {
 		get
 		{
 			var createParams = base.CreateParams;
-			createParams.ExStyle |= 0x02000000;
+			//createParams.ExStyle |= 0x02000000;
 			return createParams;
 		}
 	}
 
 	private void HandleShown(Object sender, EventArgs e) {
-		SetWindowSize(Startup.WindowSize);
+		SafeClientSize = Startup.WindowSize;
 		if (Startup.ShowHiddenFiles)
 		{
 			ToggleFullScreen();
 		}
 		else if (Startup.ShowThumbnails)
 		{
-			SetMaximized(true);
+			Maximized = true;
 		}
 
 		if (Startup.ArgCount > 1)
@@ -275,7 +275,7 @@ public sealed class ImageViewer: ViewerFormBase {
 			switch (e.KeyCode)
 			{
 				case Keys.Escape:
-					if (IsFullScreen() && !keyHandled)
+					if (Fullscreen && !keyHandled)
 					{
 						keyHandled = true;
 						ToggleFullScreen();
@@ -404,9 +404,9 @@ public sealed class ImageViewer: ViewerFormBase {
 
 	private void HandleFormClosing(Object sender, FormClosingEventArgs e) {
 		e.Cancel = true;
-		Startup.WindowSize = GetWindowSize();
-		Startup.WindowLocation = GetWindowLocation();
-		Startup.ShowThumbnails = this.IsMaximized();
+		Startup.WindowSize = SafeClientSize;
+		Startup.WindowLocation = SafeLocation;
+		Startup.ShowThumbnails = this.Maximized;
 		Startup.SaveSettings();
 		scanWorker.Dispose();
 		ShowCursor();
@@ -586,7 +586,7 @@ public sealed class ImageViewer: ViewerFormBase {
 				{
 					Point clientPoint = this.PointToClient(Control.MousePosition);
 					var pointer = new Rectangle(clientPoint.X, clientPoint.Y, 1, 1);
-					if (IsFullScreen() || this.IsMaximized())
+					if (Fullscreen || this.Maximized)
 					{
 						if (imagePanel.Bounds.IntersectsWith(pointer))
 						{
@@ -1976,21 +1976,21 @@ public sealed class ImageViewer: ViewerFormBase {
 	}
 
 	private void ToggleFullScreen() {
-		this.SetFullScreen(!this.IsFullScreen());
-		if (this.IsFullScreen())
+		this.Fullscreen = !this.Fullscreen;
+		if (this.Fullscreen)
 		{
 			hideMenuItem.Visible = true;
 			SleepPreventer.SetKeepAwake(true);
 		}
 		else
 		{
-			hideMenuItem.Visible = !this.IsCaptionVisible();
+			hideMenuItem.Visible = !this.TitleBar;
 			ShowCursor();
 			SleepPreventer.ClearExecutionState();
-			this.RestoreWindowBounds();
+			this.PinForm();
 		}
 
-		Startup.ShowHiddenFiles = this.IsFullScreen();
+		Startup.ShowHiddenFiles = this.Fullscreen;
 	}
 
 	private void OpenFolder() {
@@ -2242,7 +2242,7 @@ public sealed class ImageViewer: ViewerFormBase {
 	}
 
 	private void ShowOptions(Boolean openedByKey) {
-		var dialog = new OptionsDialog(openedByKey);
+		var dialog = new CSlide.FormAbout(openedByKey ? 1 : 0);
 		try
 		{
 			dialog.ShowDialog();
@@ -2349,7 +2349,7 @@ public sealed class ImageViewer: ViewerFormBase {
 				case 1:
 					if (pictureBox.Cursor == Cursors.Default)
 					{
-						this.BeginWindowDrag(e);
+						this.DoSnap(e);
 					}
 					else
 					{
@@ -2378,7 +2378,7 @@ public sealed class ImageViewer: ViewerFormBase {
 			switch (e.Clicks)
 			{
 				case 1:
-					this.BeginWindowDrag(e);
+					this.DoSnap(e);
 					break;
 				case 2:
 					ToggleFullScreen();
@@ -2402,7 +2402,7 @@ public sealed class ImageViewer: ViewerFormBase {
 			switch (e.Clicks)
 			{
 				case 1:
-					this.BeginWindowDrag(e);
+					this.DoSnap(e);
 					break;
 				case 2:
 					ToggleFullScreen();
@@ -3271,8 +3271,8 @@ public sealed class ImageViewer: ViewerFormBase {
 		this.MainMenuStrip = this.toolbar;
 		this.MinimumSize = new Size(120, 100);
 		this.Name = ResourceStrings.ResolveString(53106077);
-		this.SetWindowSize(new Size(684, 412));
-		this.SetWindowLocation(new Point(15, 15));
+		this.SafeClientSize = new Size(684, 412);
+		this.SafeLocation = new Point(15, 15);
 		this.Activated += this.HandleActivated;
 		this.Deactivate += this.HandleDeactivate;
 		this.FormClosing += this.HandleFormClosing;

@@ -109,6 +109,7 @@ internal sealed class Startup
 			CheckForUpdates(false);
 			InitializeColors();
 			LoadSettings();
+			PELRIMEX.Trans.Init(LangFile, false);
 			Application.Run(new ImageViewer());
 			ActivationGate.Dispose();
 			return;
@@ -564,6 +565,33 @@ internal sealed class Startup
 		}
 	}
 
+	static void LoadLangFile()
+	{
+		try
+		{
+			if (File.Exists(SettingsFolder + LangFileName))
+			{
+				LangFile = File.ReadAllText(SettingsFolder + LangFileName, Encoding.Unicode);
+			}
+		}
+		catch (Exception ex)
+		{
+			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+		}
+	}
+
+	static void SaveLangFile()
+	{
+		try
+		{
+			File.WriteAllText(SettingsFolder + LangFileName, LangFile, Encoding.Unicode);
+		}
+		catch (Exception ex)
+		{
+			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+		}
+	}
+
 	public static void DeleteLastPath()
 	{
 		try
@@ -703,6 +731,7 @@ internal sealed class Startup
 				}
 				LoadHistory();
 				LoadLastPath();
+				LoadLangFile();
 				return;
 			}
 			Directory.CreateDirectory(SettingsFolder);
@@ -803,6 +832,7 @@ internal sealed class Startup
 			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		}
 		SaveHistory();
+		SaveLangFile();
 	}
 	public static Point WindowLocation = new Point(200, 100);
 
@@ -921,6 +951,10 @@ internal sealed class Startup
 	public static int ArgCount = CommandArgs.Length;
 
 	public static string LastPath;
+
+	public static string LangFile = string.Empty;
+
+	static string LangFileName = "Language.dat";
 
 	public static InfoWindow TrayIcon;
 

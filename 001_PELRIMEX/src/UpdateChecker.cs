@@ -9,7 +9,7 @@ internal sealed class UpdateChecker : BackgroundPoller {
 	private bool showNoUpdateMessages;
 
 	public UpdateChecker(bool showsorrynomessages) {
-		Startup.UpdateGate.zl(false);
+		Startup.UpdateGate.SetOwner(false);
 		showNoUpdateMessages = showsorrynomessages;
 	}
 

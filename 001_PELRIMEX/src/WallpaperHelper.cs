@@ -43,4 +43,13 @@ public sealed partial class WallpaperHelper
             MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
     }
+
+    public enum TransferAction
+    {
+        Center,
+        Tile,
+        Stretch,
+        Fit,
+        Fill
+    }
 }

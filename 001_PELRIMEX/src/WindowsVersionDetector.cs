@@ -42,4 +42,16 @@ public sealed partial class WindowsVersionDetector {
 		}
 		return WindowsVersion.Unknown;
 	}
+
+	public enum WindowsVersion {
+		Unknown,
+		Windows2000,
+		WindowsXP,
+		WindowsServer2003,
+		WindowsVista,
+		Windows7,
+		Windows8,
+		Windows81,
+		Windows10
+	}
 }

@@ -1,4 +1,3 @@
-using ImageListView;
 using System.Timers;
 using System.Windows.Forms;
 namespace CSlide {

@@ -32,8 +32,8 @@ namespace CSlide
 		{
 			this.InitializeComponent();
 			this.Icon = Properties.Resources.CSlide64;
-			this.Font = Program.AppFont;
-			this.BackColor = Program.MenuColor;
+			this.Font = Startup.GetUiFont();
+			this.BackColor = Startup.BackColor;
 			Font FontTemp = new Font(this.Font.FontFamily.Name, this.Font.SizeInPoints + 2F);
 			if(FontTemp.FontFamily.IsStyleAvailable(FontStyle.Bold))
 			{
@@ -50,7 +50,7 @@ namespace CSlide
 			Trans.Set(this.rtboxHelp);
 			Trans.Set(this.rtboxCredits, new string[] { "Developer:", "Testers:", "Translators:", "Donors:" });
 			Trans.Set(this.rtboxLicense);
-			if(File.Exists(Program.UpCheckFile))
+			if(File.Exists(Startup.UpdateStampPath))
 			{
 				this.btnDonate.Text = Trans.Get("Check for updates");
 			}
@@ -110,7 +110,7 @@ namespace CSlide
 			}
 			else
 			{
-				Program.CheckForUpdates(true);
+				Startup.CheckForUpdates(true);
 			}
 			this.btnDonate.Enabled = true;
 			this.tabAbout.Focus();

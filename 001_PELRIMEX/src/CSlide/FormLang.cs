@@ -35,10 +35,10 @@ namespace CSlide
 			this.ControlBox = showCancelButton;
 			this.Text = System.Windows.Forms.Application.ProductName;
 			this.Icon = Properties.Resources.CSlide64;
-			this.Font = this.diaAppFont.Font = Program.AppFont;
+			this.Font = this.diaAppFont.Font = Startup.GetUiFont();
 			this.SetTexts();
-			this.labLang.ForeColor = this.labAppFont.ForeColor = Program.MainMenuTextColor;
-			this.flowLang.BackColor = Program.BGColor;
+			this.labLang.ForeColor = this.labAppFont.ForeColor = Startup.TextColor;
+			this.flowLang.BackColor = Startup.BorderColor;
 			string LangFolder = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + "Data" + Path.DirectorySeparatorChar + "Languages" + Path.DirectorySeparatorChar;
 			string LangCode = Thread.CurrentThread.CurrentCulture.Name;
 			Langs.Add(string.Empty);
@@ -63,7 +63,7 @@ namespace CSlide
 									this.cboxLang.Items.Add(CodePage + " - " + NativeName);
 									if(showCancelButton && LangCode.Equals(LangCode2, StringComparison.OrdinalIgnoreCase))
 									{
-										Program.LangFile = Path.GetFileNameWithoutExtension(LangFile);
+										Startup.LangFile = Path.GetFileNameWithoutExtension(LangFile);
 										showCancelButton = false;
 									}
 								}
@@ -84,10 +84,10 @@ namespace CSlide
 					}
 				}
 			}
-			int Index = Langs.IndexOf(Program.LangFile);
+			int Index = Langs.IndexOf(Startup.LangFile);
 			if(Index == -1)
 			{
-				Program.LangFile = string.Empty;
+				Startup.LangFile = string.Empty;
 				Index = 0;
 			}
 			this.cboxLang.SelectedIndex = Index;
@@ -116,7 +116,7 @@ namespace CSlide
 
 		private void FormLang_Paint(object sender, PaintEventArgs e)
 		{
-			using(System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, Program.MainMenuColor, Program.MenuColor, 90.0F))
+			using(System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, Startup.HeaderColor, Startup.BackColor, 90.0F))
 			{
 				e.Graphics.FillRectangle(brush, this.ClientRectangle);
 			}
@@ -128,7 +128,7 @@ namespace CSlide
 			{
 				this.cboxLang.SelectedIndex = 0;
 			}
-			Program.LangFile = this.Langs[this.cboxLang.SelectedIndex];
+			Startup.LangFile = this.Langs[this.cboxLang.SelectedIndex];
 			this.flowLang.Focus();
 			this.SetTexts();
 		}
@@ -137,7 +137,8 @@ namespace CSlide
 		{
 			if(this.diaAppFont.ShowDialog() == DialogResult.OK)
 			{
-				this.Font = Program.AppFont = this.diaAppFont.Font;
+				Startup.FontSize = Convert.ToSByte(this.diaAppFont.Font.SizeInPoints);
+				this.Font = Startup.GetUiFont();
 				this.labAppFont.Text = Trans.Get("Text font") + " : " + this.Font.Name + " " + this.Font.Size;
 			}
 			this.flowLang.Focus();

@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// The viewer as Startup.Main sets it up, on a data folder of the test's own.
+    /// </summary>
+    static class Viewer
+    {
+        /// <summary>
+        /// Where the Windows stand-ins log the desktop's actions, and where the browser stand-in logs its addresses.
+        /// </summary>
+        public static readonly string DesktopLog = Path.Combine(Path.GetTempPath(), "tests-desktop.log");
+
+        static Viewer()
+        {
+            Environment.SetEnvironmentVariable("CSLIDE_DESKTOP_LOG", DesktopLog);
+            // Windows' own keys, which Mono's registry starts without.
+            foreach (string key in new[] { @"Software\Classes", @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", @"Control Panel\Desktop" })
+                Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).Close();
+            // The system's browser and folder window: a script that logs what it is handed.
+            string bin = Ui.TempDir();
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"open $1\" >> " + DesktopLog + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>
+        /// What the desktop was asked to do since the last call.
+        /// </summary>
+        public static string Desktop()
+        {
+            if (!File.Exists(DesktopLog)) return string.Empty;
+            string text = File.ReadAllText(DesktopLog);
+            File.Delete(DesktopLog);
+            return text;
+        }
+
+        public static void Setup(string dir, params string[] args)
+        {
+            string sep = Startup.Separator;
+            Startup.CommandArgs = new string[args.Length + 1];
+            Startup.CommandArgs[0] = "CSlide.exe";
+            args.CopyTo(Startup.CommandArgs, 1);
+            Startup.ArgCount = Startup.CommandArgs.Length;
+            Startup.DataFolder = dir + sep + "Data" + sep;
+            Startup.SettingsFolder = Startup.DataFolder + ResourceStrings.ResolveString(53108162) + sep;
+            Startup.SendToShortcutPath = dir + sep + ResourceStrings.ResolveString(53105497);
+            Startup.CacheFolder = Startup.DataFolder + ResourceStrings.ResolveString(53105434) + sep;
+            Startup.LastPath = Startup.DefaultLastPath = Startup.DataFolder + ResourceStrings.ResolveString(53100861);
+            Startup.LastPathFile = Startup.SettingsFolder + ResourceStrings.ResolveString(53105454);
+            Startup.UpdateStampPath = Startup.SettingsFolder + ResourceStrings.ResolveString(53105470);
+            // The settings' first values, as a fresh start has them.
+            Startup.SortMode = SortOrder.NameAscend;
+            Startup.ViewMode = ColorMode.None;
+            Startup.ItemLimit = 20;
+            Startup.AlwaysOnTop = Startup.SingleClick = Startup.SortFolders = Startup.ShowExtensions = Startup.ConfirmDelete = true;
+            Startup.ScanStartMenu = Startup.ScanDesktop = Startup.ScanRecycleBin = Startup.ScanDownloads = true;
+            Startup.KeepHistory = Startup.ShowStatusBar = Startup.ShowToolbar = Startup.UseDarkTheme = Startup.ShowHeaders = false;
+            Startup.ShowHiddenFiles = Startup.ShowThumbnails = Startup.UsingLegacyFolder = false;
+            Startup.Spacing = Startup.Margin = Startup.IndentLevel = 0;
+            Startup.Padding = 32;
+            Startup.Opacity = 100;
+            Startup.FontSize = 9;
+            Startup.StartMode = DockSide.None;
+            Startup.LangFile = string.Empty;
+            Startup.History = new ScanSelection();
+            Startup.InitializeColors();
+            Ui.Call(typeof(Startup), "LoadSettings");
+        }
+
+        public static ImageViewer Start(string dir, params string[] args)
+        {
+            Setup(dir, args);
+            ImageViewer viewer = new ImageViewer();
+            viewer.Show();
+            Pump(() => viewer.Visible);
+            return viewer;
+        }
+
+        /// <summary>
+        /// Handles the window's events until done says so; false after seconds.
+        /// </summary>
+        public static bool Pump(Func<bool> done, double seconds = 10)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                if (done()) return true;
+                System.Threading.Thread.Sleep(20);
+            }
+            return false;
+        }
+
+        public static string Current(ImageViewer viewer)
+        {
+            return Ui.Get<string>(viewer, "currentFile");
+        }
+
+        /// <summary>
+        /// Shows the next picture and waits until it is loaded.
+        /// </summary>
+        public static string Step(ImageViewer viewer, string handler, params object[] args)
+        {
+            Ui.Call(viewer, handler, args);
+            Pump(() => !Ui.Get<bool>(viewer, "loading"));
+            return Current(viewer);
+        }
+    }
+}
