@@ -63,8 +63,9 @@ namespace Tests
         {
             return Answer(f =>
             {
-                if (answer == DialogResult.OK && f.AcceptButton != null)
-                    f.AcceptButton.PerformClick();
+                Button ok = answer == DialogResult.OK ? f.AcceptButton as Button ?? Find<Button>(f, b => b.Text == "OK") : null;
+                if (ok != null)
+                    ok.PerformClick();
                 else
                     f.DialogResult = answer;
             }, act);
@@ -80,20 +81,30 @@ namespace Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms)
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(o => o.Modal);
+                    if (f != null)
                     {
-                        if (f.Modal)
-                        {
-                            seen.Append(f.Text).Append('|');
-                            answer(f);
-                            break;
-                        }
+                        seen.Append(f.Text).Append('|');
+                        answer(f);
                     }
                 };
                 timer.Start();
                 act();
             }
             return seen.ToString();
+        }
+
+        /// <summary>
+        /// The first control of type T below parent that matches.
+        /// </summary>
+        public static T Find<T>(Control parent, Func<T, bool> match) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T != null && match((T)c) ? (T)c : Find(c, match);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         /// <summary>

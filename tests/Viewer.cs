@@ -11,7 +11,7 @@ namespace Tests
     static class Viewer
     {
         /// <summary>
-        /// Where the Windows stand-ins log the desktop's actions, and where the browser stand-in logs its addresses.
+        /// Where the Windows stand-ins log the desktop's actions.
         /// </summary>
         public static readonly string DesktopLog = Path.Combine(Path.GetTempPath(), "tests-desktop.log");
 
@@ -21,11 +21,11 @@ namespace Tests
             // Windows' own keys, which Mono's registry starts without.
             foreach (string key in new[] { @"Software\Classes", @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", @"Control Panel\Desktop" })
                 Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).Close();
-            // The system's browser and folder window: a script that logs what it is handed.
-            string bin = Ui.TempDir();
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"open $1\" >> " + DesktopLog + "\n");
-            Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            // A window manager, so that windows can be activated as on a desktop.
+            string rc = Path.Combine(Path.GetTempPath(), "tests-twmrc");
+            File.WriteAllText(rc, "RandomPlacement\nUsePPosition \"on\"\nNoTitle\n");
+            Process.Start(new ProcessStartInfo("twm", "-f " + rc) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+            System.Threading.Thread.Sleep(500);
         }
 
         /// <summary>

@@ -285,9 +285,11 @@ namespace Tests
             Assert.False(View.Fullscreen);
             Ui.Call(View, "HandlePanelMouseDown", View, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
             Assert.True(View.Fullscreen);
+            Ui.Call(View, "HandlePanelMouseDown", View, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Click("FullScreenItemClick");
             Assert.False(View.Fullscreen);
-            // Minimizing needs a window manager, which Xvfb alone has not: M and the menu item only ask for it.
+            // Mono reads the minimized state back only from a window manager that reports it, which twm does not:
+            // M and the menu item ask for it without an error.
             Key(Keys.M);
             Click("MinimizeItemClick");
             Click("HideMenuItemClick");

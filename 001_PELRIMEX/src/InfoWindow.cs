@@ -175,7 +175,6 @@ public sealed class InfoWindow : Form
         page.Controls.Add(trashLabel);
         AddButton("ChooseTrash", "Choose the trash folder", delegate
         {
-            trashDialog.SelectedPath = Startup.LastPath;
             if (trashDialog.ShowDialog(this) == DialogResult.OK)
             {
                 trashLabel.Text = Startup.LastPath = trashDialog.SelectedPath;
@@ -373,6 +372,7 @@ public sealed class InfoWindow : Form
         okButton.Size = new Size(121, 26);
         okButton.Text = "OK";
         okButton.ForeColor = Color.Black;
+        okButton.BackColor = SystemColors.Control;
         okButton.UseVisualStyleBackColor = true;
         okButton.Click += delegate { Hide(); };
         trashDialog.ShowNewFolderButton = true;
