@@ -309,7 +309,9 @@ namespace Tests
                 File.WriteAllText(update, "9.9\r\nhttp://dravinex.blogspot.com/cslide/CSlide_Setup.exe\r\nFaster slides.", Encoding.Unicode);
                 File.WriteAllText(Path.Combine(served, "CSlide_Setup.exe"), "installer");
                 Assert.Contains("9.9" + Environment.NewLine + Environment.NewLine + "Faster slides.", check());
-                Assert.Equal("installer", File.ReadAllText(Path.GetTempPath() + Startup.Separator + "CSlide_Setup_9.9.exe"));
+                string installer = Path.GetTempPath() + Startup.Separator + "CSlide_Setup_9.9.exe";
+                Assert.Equal("installer", File.ReadAllText(installer));
+                File.Delete(installer);
 
                 server.Kill();
                 server.WaitForExit();
