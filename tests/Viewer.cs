@@ -100,15 +100,5 @@ namespace Tests
         {
             return Ui.Get<string>(viewer, "currentFile");
         }
-
-        /// <summary>
-        /// Shows the next picture and waits until it is loaded.
-        /// </summary>
-        public static string Step(ImageViewer viewer, string handler, params object[] args)
-        {
-            Ui.Call(viewer, handler, args);
-            Pump(() => !Ui.Get<bool>(viewer, "loading"));
-            return Current(viewer);
-        }
     }
 }

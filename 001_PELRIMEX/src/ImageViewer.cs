@@ -198,7 +198,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		get
 		{
 			var createParams = base.CreateParams;
-			//createParams.ExStyle |= 0x02000000;
+			createParams.ExStyle |= 0x02000000;
 			return createParams;
 		}
 	}

@@ -250,14 +250,15 @@ public sealed class InfoWindow : Form
 
     private static bool IsRegistered()
     {
-        foreach (string extension in Startup.GetSelectedFolders())
+        System.Collections.Generic.List<string> extensions = Startup.GetSelectedFolders();
+        foreach (string extension in extensions)
         {
             if (!FileAssociationRegistry.IsRegistered(extension, false))
             {
                 return false;
             }
         }
-        return Startup.GetSelectedFolders().Count > 0;
+        return extensions.Count > 0;
     }
 
     private void ApplyColors()
