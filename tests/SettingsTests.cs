@@ -77,15 +77,28 @@ namespace Tests
         }
 
         [Fact]
-        public void F2AndTheMenuItemShowAndHideTheSettingsWindowAndALegacyStartShowsIt()
+        public void F2AndOkHideTheSettingsWindowAndHandTheKeysBackAndTheMenuItemAndALegacyStartShowIt()
         {
-            View = Viewer.Start(Dir);
+            string pics = Path.Combine(Dir, "pics");
+            Directory.CreateDirectory(pics);
+            foreach (string name in new[] { "a.png", "b.png" })
+                using (Bitmap b = new Bitmap(20, 20)) b.Save(Path.Combine(pics, name), ImageFormat.Png);
+            View = Viewer.Start(Dir, pics);
+            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("a.png") && !Ui.Get<bool>(View, "loading")));
             Ui.Call(View, "HandleKeyDown", View, new KeyEventArgs(Keys.F2));
-            Assert.True(Viewer.Pump(() => Startup.TrayIcon != null && Startup.TrayIcon.Visible));
-            Startup.TrayIcon.Activate();
-            Assert.True(Viewer.Pump(() => Form.ActiveForm == Startup.TrayIcon));
-            Ui.Call(View, "HandleKeyDown", View, new KeyEventArgs(Keys.F2));
+            // The keys go where the user last clicked in the settings window.
+            Control<CheckBox>("SingleClick").Focus();
+            Viewer.KeyPress(Keys.F2);
             Assert.False(Startup.TrayIcon.Visible);
+            Viewer.KeyPress(Keys.Right);
+            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("b.png")));
+            Viewer.KeyPress(Keys.F2);
+            Assert.True(Startup.TrayIcon.Visible);
+            Control<CheckBox>("SingleClick").Focus();
+            Press("btnOK");
+            Assert.False(Startup.TrayIcon.Visible);
+            Viewer.KeyPress(Keys.Left);
+            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("a.png")));
             Ui.Call(View, "InfoItemClick", View, EventArgs.Empty);
             Assert.True(Startup.TrayIcon.Visible);
             View.Dispose();

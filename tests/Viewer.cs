@@ -96,6 +96,18 @@ namespace Tests
             return false;
         }
 
+        /// <summary>
+        /// Presses key as the keyboard does: Mono hands it to the control that holds its focus, shown or hidden.
+        /// </summary>
+        public static void KeyPress(Keys key)
+        {
+            Type xplatUI = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
+            IntPtr focus = (IntPtr)Ui.Call(xplatUI, "GetFocus");
+            foreach (int message in new[] { 0x100, 0x101 })
+                Ui.Call(xplatUI, "PostMessage", focus, Enum.ToObject(typeof(Form).Assembly.GetType("System.Windows.Forms.Msg"), message), (IntPtr)key, IntPtr.Zero);
+            Pump(() => false, 0.3);
+        }
+
         public static string Current(ImageViewer viewer)
         {
             return Ui.Get<string>(viewer, "currentFile");

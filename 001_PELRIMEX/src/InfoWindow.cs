@@ -42,6 +42,18 @@ public sealed class InfoWindow : Form
         tabs.TabPages.Clear();
     }
 
+    /// <summary>
+    /// Hides the window as the viewer's F2 does, and hands the keyboard back to the viewer.
+    /// </summary>
+    private void HideInfo()
+    {
+        Hide();
+        ClearInfo();
+        viewer.RaiseWindow(false);
+        // Mono hands the keys to the focused control even once its window is hidden.
+        viewer.Focus();
+    }
+
     private void OnVisibleChanged(object sender, EventArgs e)
     {
         if (base.Visible && tabs.TabPages.Count == 0)
@@ -375,7 +387,7 @@ public sealed class InfoWindow : Form
         okButton.ForeColor = Color.Black;
         okButton.BackColor = SystemColors.Control;
         okButton.UseVisualStyleBackColor = true;
-        okButton.Click += delegate { Hide(); };
+        okButton.Click += delegate { HideInfo(); };
         trashDialog.ShowNewFolderButton = true;
         colorDialog.FullOpen = true;
         AutoScaleDimensions = new SizeF(6f, 13f);
@@ -388,6 +400,14 @@ public sealed class InfoWindow : Form
         base.Name = "InfoWindow";
         StartPosition = FormStartPosition.CenterScreen;
         VisibleChanged += new EventHandler(OnVisibleChanged);
+        KeyPreview = true;
+        KeyDown += delegate(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F2)
+            {
+                HideInfo();
+            }
+        };
         ResumeLayout(false);
         PerformLayout();
     }
