@@ -62,6 +62,18 @@ namespace Tests
         }
 
         /// <summary>
+        /// A folder of two pictures, a.jpg and b.jpg.
+        /// </summary>
+        string Pictures()
+        {
+            string pics = Path.Combine(Dir, "pics");
+            Directory.CreateDirectory(pics);
+            foreach (string name in new[] { "a.jpg", "b.jpg" })
+                using (Bitmap b = new Bitmap(20, 20)) b.Save(Path.Combine(pics, name), ImageFormat.Jpeg);
+            return pics;
+        }
+
+        /// <summary>
         /// Answers a folder dialog with a folder that it makes on the desktop, which is its root.
         /// </summary>
         static void ChooseOnDesktop(string name, Action act)
@@ -79,26 +91,22 @@ namespace Tests
         [Fact]
         public void F2AndOkHideTheSettingsWindowAndHandTheKeysBackAndTheMenuItemAndALegacyStartShowIt()
         {
-            string pics = Path.Combine(Dir, "pics");
-            Directory.CreateDirectory(pics);
-            foreach (string name in new[] { "a.png", "b.png" })
-                using (Bitmap b = new Bitmap(20, 20)) b.Save(Path.Combine(pics, name), ImageFormat.Png);
-            View = Viewer.Start(Dir, pics);
-            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("a.png") && !Ui.Get<bool>(View, "loading")));
+            View = Viewer.Start(Dir, Pictures());
+            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("a.jpg") && !Ui.Get<bool>(View, "loading")));
             Ui.Call(View, "HandleKeyDown", View, new KeyEventArgs(Keys.F2));
             // The keys go where the user last clicked in the settings window.
             Control<CheckBox>("SingleClick").Focus();
             Viewer.KeyPress(Keys.F2);
             Assert.False(Startup.TrayIcon.Visible);
             Viewer.KeyPress(Keys.Right);
-            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("b.png")));
+            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("b.jpg")));
             Viewer.KeyPress(Keys.F2);
             Assert.True(Startup.TrayIcon.Visible);
             Control<CheckBox>("SingleClick").Focus();
             Press("btnOK");
             Assert.False(Startup.TrayIcon.Visible);
             Viewer.KeyPress(Keys.Left);
-            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("a.png")));
+            Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("a.jpg")));
             Ui.Call(View, "InfoItemClick", View, EventArgs.Empty);
             Assert.True(Startup.TrayIcon.Visible);
             View.Dispose();
@@ -151,10 +159,7 @@ namespace Tests
             Directory.CreateDirectory(trash);
             try
             {
-                string pics = Path.Combine(Dir, "pics");
-                Directory.CreateDirectory(pics);
-                foreach (string name in new[] { "a.jpg", "b.jpg" })
-                    using (Bitmap b = new Bitmap(20, 20)) b.Save(Path.Combine(pics, name), ImageFormat.Jpeg);
+                string pics = Pictures();
                 View = Viewer.Start(Dir, pics);
                 Assert.True(Viewer.Pump(() => Viewer.Current(View) != "" && !Ui.Get<bool>(View, "loading")));
                 ChooseOnDesktop(Path.GetFileName(trash), () => Press("ChooseTrash"));
