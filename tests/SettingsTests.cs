@@ -241,7 +241,7 @@ namespace Tests
         public void TheLanguageDialogListsTheLanguagesTranslatesAndFallsBackToEnglishFromADamagedFile()
         {
             Ui.WriteLang(Path.Combine(Languages, "de-DE.lang"), "Deutsch", "de-DE", "by Hans",
-                Ui.Section(1, "Über", Tuple.Create(1, "Über"), Tuple.Create(22, "Gut")),
+                Ui.Section(1, "Über", Tuple.Create(1, "Über"), Tuple.Create(20, "Spenden"), Tuple.Create(22, "Gut")),
                 Ui.Section(2, "Sprache", Tuple.Create(23, "Sprache"), Tuple.Create(26, "Abbrechen")));
             File.WriteAllBytes(Path.Combine(Languages, "xx.lang"), new byte[] { 3, 0xE9, 0xFD, 0, 0, 0, (byte)'x', 0, (byte)'x', 0, (byte)'x', 1, 0, 0, 1, 1, 0, (byte)'T', 1, 1, 5, (byte)'a', (byte)'b' });
             View = Viewer.Start(Dir);
@@ -257,7 +257,12 @@ namespace Tests
                 Assert.Equal("de-DE", Startup.LangFile);
                 Restart();
                 using (CSlide.FormAbout about = new CSlide.FormAbout(0))
+                {
                     Assert.Equal("Über", Ui.Get<TabPage>(about, "pageAbout").Text);
+                    // The translated Donate button opens the donation page, which Mono's Process.Start cannot reach: its message shows.
+                    Assert.Equal("Spenden", Ui.Get<Button>(about, "btnDonate").Text);
+                    Assert.EndsWith("|", Ui.Answer(DialogResult.OK, () => Ui.Call(about, "btnDonate_Click", null, null)));
+                }
 
                 list.SelectedIndex = 2;
                 Assert.EndsWith("|", Ui.Answer(DialogResult.OK, () => Ui.Call(dialog, "cboxLang_SelectionChangeCommitted", null, null)));

@@ -89,6 +89,17 @@ namespace Tests
             Start().ReadLang(Ui.Drop(Source()), true);
             Assert.Equal(new[] { "Menu", "Open", "Close", "About", "Version" }, Column(0));
             Assert.True(Grid.Rows[0].Cells[0].Style.Font.Bold);
+            Assert.Same(Ui.Get<DataGridViewCellStyle>(Form, "FromBoldStyle"), Grid.Rows[0].Cells[0].Style);
+            // A drag over the window covers it; leaving one half for the other keeps the cover, leaving it closes it.
+            Ui.Call(Form, "FormLang_DragEnter", Form, Ui.Drop(Source()));
+            Form cover = Application.OpenForms.OfType<FormDrag>().Single();
+            Ui.Call(cover.Controls[0], "OnDragLeave", EventArgs.Empty);
+            Ui.Call(cover.Controls[1], "OnDragEnter", Ui.Drop(Source()));
+            Application.DoEvents();
+            Assert.False(cover.IsDisposed);
+            Ui.Call(cover.Controls[1], "OnDragLeave", EventArgs.Empty);
+            Application.DoEvents();
+            Assert.True(cover.IsDisposed);
         }
 
         [Fact]
@@ -115,6 +126,8 @@ namespace Tests
             Assert.Equal(Ui.Get<DataGridViewCellStyle>(Form, "ToGreenStyle"), Grid.Rows[1].Cells[1].Style);
             Type(0, new string('ü', 200));
             Assert.Equal(Ui.Get<DataGridViewCellStyle>(Form, "ToBoldPinkStyle"), Grid.Rows[0].Cells[1].Style);
+            Grid.ClearSelection();
+            Assert.Equal(System.Drawing.Color.WhiteSmoke, Ui.Get<TextBox>(Form, "tboxTo").BackColor);
         }
 
         [Fact]
@@ -136,6 +149,9 @@ namespace Tests
             Assert.Equal(new[] { "Menü", "", "Schließen", "About", "" }, Column(1));
             Assert.Equal("by Hans", Ui.Get<TextBox>(Form, "tboxAuthor").Text);
             Assert.Empty(Application.OpenForms.OfType<FormDebris>());
+            // Saved back to the file it came from, without asking.
+            Type(1, "Öffnen");
+            Assert.Equal("", Ui.Answer(DialogResult.Cancel, Ui.Get<Button>(Form, "btnSave").PerformClick));
         }
 
         [Fact]

@@ -187,6 +187,7 @@ namespace Tests
             File.Delete(a2);
             Key(Keys.Right);
             Assert.Equal(a10, Viewer.Current(View));
+            Assert.DoesNotContain(a2, Ui.Get<List<string>>(View, "shuffledFiles"));
         }
 
         [Fact]
@@ -233,7 +234,7 @@ namespace Tests
         [Fact]
         public void ZoomMenuAndWheelChangeTheFactorShownOnTheZoomItem()
         {
-            string a = Picture("a.jpg", 2000, 1500);
+            string a = Picture("a.jpg", 2000, 1500), b = Picture("b.jpg", 3000, 100);
             Start(Folder());
             Assert.True(Shows(a));
             ToolStripMenuItem zoom = Ui.Get<ToolStripMenuItem>(View, "zoomItem");
@@ -251,6 +252,10 @@ namespace Tests
             Assert.Equal("80% zoom", zoom.Text);
             Click("ZoomFitItemClick");
             Assert.Equal(fit, zoom.Text);
+            // Wider than the window but not taller: shrunk to the window's width.
+            Key(Keys.Right);
+            Assert.True(Shows(b));
+            Assert.Equal(((double)Ui.Get<Panel>(View, "imagePanel").Width / 3000).ToString("0%") + " zoom", zoom.Text);
         }
 
         [Fact]
@@ -279,6 +284,7 @@ namespace Tests
         public void FullScreenKeepsTheDisplayOnMinimizeAndClose()
         {
             Start();
+            View.Maximized = true;
             Assert.Equal("", Ui.Answer(DialogResult.OK, () => Key(Keys.F11)));
             Assert.True(View.Fullscreen);
             Key(Keys.Escape);
@@ -346,7 +352,7 @@ namespace Tests
             Start(Folder());
             Assert.True(Shows(a));
             Microsoft.Win32.RegistryKey desktop = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop");
-            foreach (var style in new[] { Tuple.Create("CenterItemClick", "0", "0"), Tuple.Create("TileItemClick", "0", "1"), Tuple.Create("StretchItemClick", "2", "0"), Tuple.Create("FitItemClick", "10", "0"), Tuple.Create("FillItemClick", "22", "0") })
+            foreach (var style in new[] { Tuple.Create("CenterItemClick", "0", "0"), Tuple.Create("TileItemClick", "0", "1"), Tuple.Create("StretchItemClick", "2", "0"), Tuple.Create("FitItemClick", "6", "0"), Tuple.Create("FillItemClick", "10", "0") })
             {
                 Viewer.Desktop();
                 Click(style.Item1);

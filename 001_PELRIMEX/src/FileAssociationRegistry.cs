@@ -9,7 +9,7 @@ public sealed class FileAssociationRegistry {
 	[DllImport("shell32.dll", EntryPoint = "SHChangeNotify", CharSet = CharSet.Auto, SetLastError = true)]
 	private static extern void SHChangeNotify(uint UInt1, uint UInt2, IntPtr IntPtr1, IntPtr IntPtr2);
 
-	[DllImport("Kernel32.dll", EntryPoint = "GetShortPathName")]
+	[DllImport("Kernel32.dll", EntryPoint = "GetShortPathName", CharSet = CharSet.Auto)]
 	private static extern uint GetShortPathName(string String1, [Out] StringBuilder StringBuilder1, uint UInt1);
 
 	public FileAssociationRegistry() {

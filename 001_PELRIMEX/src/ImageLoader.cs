@@ -57,12 +57,15 @@ internal sealed class ImageLoader : BackgroundPoller
                             break;
                     }
                 }
-                ColorMode mode = Startup.ViewMode;
+                ColorMode mode = colorMode;
                 if (mode == ColorMode.Grayscale)
                 {
+                    Image original = image;
                     image = ImageTools.ToGrayscale(image);
+                    original.Dispose();
                 }
                 Result = (Image)image.Clone();
+                image.Dispose();
             }
         }
         catch (Exception ex)

@@ -102,6 +102,7 @@ public sealed class ImageTools
         g.DrawImage(image,
             new Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, ia);
         g.Dispose();
+        ia.Dispose();
         return Oimg;
     }
 

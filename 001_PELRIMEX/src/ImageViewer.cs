@@ -169,7 +169,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		PinForm();
 		if (Startup.ShowToolbar)
 		{
-			toolbar.Visible = false;
+			toolbarBorder.Visible = toolbar.Visible = false;
 		}
 		else
 		{
@@ -1176,6 +1176,10 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 		imageWidth = image.Width;
 		imageHeight = image.Height;
+		if (image != pictureBox.Image)
+		{
+			image.Dispose();
+		}
 		if (imageWidth == virtualWidth && imageHeight == virtualHeight)
 		{
 			if (!tileItem.Text.EndsWith(ResourceStrings.ResolveString(53108134)))
@@ -1767,6 +1771,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 				return position;
 			}
 
+			(files == sortedFiles ? shuffledFiles : sortedFiles).Remove(files[position]);
 			files.RemoveAt(position);
 			imageCount--;
 		}
@@ -1781,6 +1786,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 					return position;
 				}
 
+				(files == sortedFiles ? shuffledFiles : sortedFiles).Remove(files[position]);
 				files.RemoveAt(position);
 				imageCount--;
 			}
@@ -1798,6 +1804,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 				return position;
 			}
 
+			(files == sortedFiles ? shuffledFiles : sortedFiles).Remove(files[position]);
 			files.RemoveAt(position--);
 			imageCount--;
 		}
@@ -1812,6 +1819,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 					return position;
 				}
 
+				(files == sortedFiles ? shuffledFiles : sortedFiles).Remove(files[position]);
 				files.RemoveAt(position--);
 				imageCount--;
 			}
@@ -1996,18 +2004,20 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	private void OpenFolder() {
 		try
 		{
-			var dialog = new FolderBrowserDialog();
-			dialog.Description = ResourceStrings.ResolveString(53107758);
-			dialog.RootFolder = Environment.SpecialFolder.Desktop;
-			dialog.ShowNewFolderButton = false;
-			if (dialog.ShowDialog() == DialogResult.OK)
+			using (var dialog = new FolderBrowserDialog())
 			{
-				SetTitle(Application.ProductName);
-				if (!String.IsNullOrEmpty(dialog.SelectedPath))
+				dialog.Description = ResourceStrings.ResolveString(53107758);
+				dialog.RootFolder = Environment.SpecialFolder.Desktop;
+				dialog.ShowNewFolderButton = false;
+				if (dialog.ShowDialog() == DialogResult.OK)
 				{
-					Startup.History = new ScanSelection();
-					Startup.History.Folders.Add(dialog.SelectedPath);
-					PrepareScan(true);
+					SetTitle(Application.ProductName);
+					if (!String.IsNullOrEmpty(dialog.SelectedPath))
+					{
+						Startup.History = new ScanSelection();
+						Startup.History.Folders.Add(dialog.SelectedPath);
+						PrepareScan(true);
+					}
 				}
 			}
 		}
@@ -2040,20 +2050,9 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 				pictureBox.Height = imageHeight;
 			}
 
-			if (imagePanel.Width < imagePanel.Height)
+			if (imagePanel.Width < imageWidth || imagePanel.Height < imageHeight)
 			{
-				if (imagePanel.Width < imageWidth)
-				{
-					zoom = 1D / ((Double) imageWidth / imagePanel.Width);
-				}
-				else
-				{
-					zoom = 1D;
-				}
-			}
-			else if (imagePanel.Height < imageHeight)
-			{
-				zoom = 1D / ((Double) imageHeight / imagePanel.Height);
+				zoom = Math.Min((Double) imagePanel.Width / imageWidth, (Double) imagePanel.Height / imageHeight);
 			}
 			else
 			{
@@ -2550,11 +2549,15 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		String wallpaperPath = GetWallpaperPath(currentFile);
 		try
 		{
-			new Bitmap(image).Save(wallpaperPath, ImageFormat.Bmp);
+			using (Bitmap bitmap = new Bitmap(image))
+			{
+				bitmap.Save(wallpaperPath, ImageFormat.Bmp);
+			}
 		}
 		catch (Exception ex)
 		{
 			MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			return;
 		}
 
 		WallpaperHelper.ApplyWallpaperStyle(wallpaperPath, style);

@@ -39,7 +39,10 @@ public sealed class InfoWindow : Form
     /// </summary>
     public void ClearInfo()
     {
-        tabs.TabPages.Clear();
+        while (tabs.TabPages.Count > 0)
+        {
+            tabs.TabPages[0].Dispose();
+        }
     }
 
     /// <summary>

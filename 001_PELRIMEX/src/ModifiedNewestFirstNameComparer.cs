@@ -16,6 +16,6 @@ public sealed class ModifiedNewestFirstNameComparer : IComparer<FileEntry> {
 		if (x.Modified() < y.Modified()) {
 			return 1;
 		}
-		return StrCmpLogicalW(y.FullPath(), x.FullPath());
+		return StrCmpLogicalW(x.FullPath(), y.FullPath());
 	}
 }

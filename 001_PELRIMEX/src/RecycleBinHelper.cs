@@ -11,7 +11,7 @@ public sealed class RecycleBinHelper
         try
         {
             RecordHeader info = new RecordHeader();
-            info.Tag = 20;
+            info.Tag = Marshal.SizeOf(info);
             return SHQueryRecycleBinW(rootPath, ref info) == 0;
         }
         catch

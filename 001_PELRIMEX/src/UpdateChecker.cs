@@ -40,9 +40,9 @@ internal sealed class UpdateChecker : BackgroundPoller {
 				}
 				catch {
 				}
-				WebClient webClient = new WebClient();
-				webClient.DownloadFile(responseUri, text);
-				webClient.Dispose();
+				using (WebClient webClient = new WebClient()) {
+					webClient.DownloadFile(responseUri, text);
+				}
 				TextViewerForm val = new TextViewerForm(ResourceStrings.ResolveString(53104767) + left + Environment.NewLine + Environment.NewLine + messages, true);
 				try {
 					DialogResult dialogResult = val.ShowDialog();

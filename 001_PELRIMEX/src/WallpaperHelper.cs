@@ -12,29 +12,31 @@ public sealed partial class WallpaperHelper
     {
         try
         {
-            RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Control Panel\\Desktop", true);
-            switch (style)
+            using (RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Control Panel\\Desktop", true))
             {
-                case WallpaperHelper.TransferAction.Center:
-                    registryKey.SetValue("WallpaperStyle", "0");
-                    registryKey.SetValue("TileWallpaper", "0");
-                    break;
-                case WallpaperHelper.TransferAction.Tile:
-                    registryKey.SetValue("WallpaperStyle", "0");
-                    registryKey.SetValue("TileWallpaper", "1");
-                    break;
-                case WallpaperHelper.TransferAction.Stretch:
-                    registryKey.SetValue("WallpaperStyle", "2");
-                    registryKey.SetValue("TileWallpaper", "0");
-                    break;
-                case WallpaperHelper.TransferAction.Fit:
-                    registryKey.SetValue("WallpaperStyle", "10");
-                    registryKey.SetValue("TileWallpaper", "0");
-                    break;
-                case WallpaperHelper.TransferAction.Fill:
-                    registryKey.SetValue("WallpaperStyle", "22");
-                    registryKey.SetValue("TileWallpaper", "0");
-                    break;
+                switch (style)
+                {
+                    case WallpaperHelper.TransferAction.Center:
+                        registryKey.SetValue("WallpaperStyle", "0");
+                        registryKey.SetValue("TileWallpaper", "0");
+                        break;
+                    case WallpaperHelper.TransferAction.Tile:
+                        registryKey.SetValue("WallpaperStyle", "0");
+                        registryKey.SetValue("TileWallpaper", "1");
+                        break;
+                    case WallpaperHelper.TransferAction.Stretch:
+                        registryKey.SetValue("WallpaperStyle", "2");
+                        registryKey.SetValue("TileWallpaper", "0");
+                        break;
+                    case WallpaperHelper.TransferAction.Fit:
+                        registryKey.SetValue("WallpaperStyle", "6");
+                        registryKey.SetValue("TileWallpaper", "0");
+                        break;
+                    case WallpaperHelper.TransferAction.Fill:
+                        registryKey.SetValue("WallpaperStyle", "10");
+                        registryKey.SetValue("TileWallpaper", "0");
+                        break;
+                }
             }
             SystemParametersInfo(20u, 0u, path, 3u);
         }

@@ -19,6 +19,11 @@ namespace Translate
         private readonly int Split;
 
         /// <summary>
+        /// Whether a drag is over the cover or one of its labels.
+        /// </summary>
+        private bool Over;
+
+        /// <summary>
         /// Cover bounds, split at split.
         /// </summary>
         public FormDrag(Rectangle bounds, int split, FormLang owner)
@@ -40,6 +45,7 @@ namespace Translate
                 c.AllowDrop = true;
                 c.DragEnter += FormDrag_DragEnter;
                 c.DragDrop += FormDrag_DragDrop;
+                c.DragLeave += FormDrag_DragLeave;
             }
             DragEnter += FormDrag_DragEnter;
             DragDrop += FormDrag_DragDrop;
@@ -48,7 +54,17 @@ namespace Translate
 
         private void FormDrag_DragEnter(object sender, DragEventArgs e)
         {
+            Over = true;
             e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+        }
+
+        /// <summary>
+        /// The labels fill the cover: leaving one closes it, unless the drag enters the other.
+        /// </summary>
+        private void FormDrag_DragLeave(object sender, System.EventArgs e)
+        {
+            Over = false;
+            BeginInvoke((MethodInvoker)delegate { if (!Over) Close(); });
         }
 
         private void FormDrag_DragDrop(object sender, DragEventArgs e)

@@ -731,7 +731,7 @@ namespace Translate
             }
             gridLang.ResumeLayout();
             gridLang.SelectionChanged += gridLang_SelectionChanged;
-            gridLang.FirstDisplayedScrollingRowIndex = gridLang.Rows.GetFirstRow(DataGridViewElementStates.Selected);
+            if (selSize > 0) gridLang.FirstDisplayedScrollingRowIndex = gridLang.Rows.GetFirstRow(DataGridViewElementStates.Selected);
         }
 
         /// <summary>
@@ -772,7 +772,7 @@ namespace Translate
             }
             gridLang.ResumeLayout();
             gridLang.SelectionChanged += gridLang_SelectionChanged;
-            gridLang.FirstDisplayedScrollingRowIndex = gridLang.Rows.GetLastRow(DataGridViewElementStates.Selected);
+            if (selSize > 0) gridLang.FirstDisplayedScrollingRowIndex = gridLang.Rows.GetLastRow(DataGridViewElementStates.Selected);
         }
 
         /// <summary>
@@ -896,7 +896,7 @@ namespace Translate
         {
             for (int fwd = 0; fwd < LangSize; fwd++)
             {
-                if (!Lang[fwd].IsSectionTitle)
+                if (!Lang[fwd].IsSectionTitle && Lang[fwd].To.Length > 0)
                 {
                     for (int start = fwd + 1; start < LangSize; start++)
                     {
@@ -953,8 +953,8 @@ namespace Translate
                     gridLang.Rows[rowIndex].Cells[1].Style =
                         !Lang[rowIndex].IsSectionTitle ? ToGreenStyle : ToBoldGreenStyle;
                 }
+                tboxTo.BackColor = Color.White;
             }
-            tboxTo.BackColor = Color.White;
             return true;
         }
 
@@ -1366,7 +1366,7 @@ namespace Translate
                                                 AddTranslation(srcid, enc.GetString(br.ReadBytes(numb)), false);
                                             }
                                         }
-                                        LastFile = Paths.GetFileName(path[0]);
+                                        LastFile = path[0];
                                     }
                                 }
                                 break;
@@ -1401,7 +1401,7 @@ namespace Translate
                                 gridLang.Rows[i].Cells[0].Value = Lang[i].From.Replace(NLL, NL).Replace(NL, " | ");
                                 if (Lang[i].IsSectionTitle)
                                 {
-                                    gridLang.Rows[i].Cells[0].Style = ToBoldStyle;
+                                    gridLang.Rows[i].Cells[0].Style = FromBoldStyle;
                                     gridLang.Rows[i].Cells[1].Style = Lang[i].To.Length == 0 ? ToBoldGreenStyle : ToBoldStyle;
                                 }
                                 else

@@ -37,7 +37,9 @@ namespace CSlide
 			Font FontTemp = new Font(this.Font.FontFamily.Name, this.Font.SizeInPoints + 2F);
 			if(FontTemp.FontFamily.IsStyleAvailable(FontStyle.Bold))
 			{
-				FontTemp = new Font(FontTemp, FontStyle.Bold);
+				Font FontRegular = FontTemp;
+				FontTemp = new Font(FontRegular, FontStyle.Bold);
+				FontRegular.Dispose();
 			}
 			this.linkWeb.Font = this.linkMail.Font = FontTemp;
 			if(tabIndex == 4)
@@ -104,7 +106,7 @@ namespace CSlide
 		private void btnDonate_Click(object sender, EventArgs e)
 		{
 			this.btnDonate.Enabled = false;
-			if(this.btnDonate.Text == "Donate")
+			if(this.btnDonate.Text == Trans.Get("Donate"))
 			{
 				Run.Donation(true);
 			}

@@ -216,6 +216,7 @@ namespace CSlide
 			// 
 			// diaAppFont
 			// 
+			this.diaAppFont.MaxSize = 127;
 			this.diaAppFont.ShowEffects = false;
 			// 
 			// labAppFont

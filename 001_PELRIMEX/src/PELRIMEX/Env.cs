@@ -70,9 +70,9 @@ namespace PELRIMEX
         {
             try
             {
-                FontFamily t = new FontFamily(fontFamilyName);
-                if (t.IsStyleAvailable(fontStyle))
-                    return new Font(fontFamilyName, sizeInPoints, fontStyle);
+                using (FontFamily t = new FontFamily(fontFamilyName))
+                    if (t.IsStyleAvailable(fontStyle))
+                        return new Font(fontFamilyName, sizeInPoints, fontStyle);
             }
             catch { }
 

@@ -20,11 +20,12 @@ namespace PELRIMEX
             {
                 RegistryKey rk;
                 if (currentUser)
-                    rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                    rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", false);
                 else
-                    rk = Microsoft.Win32.Registry.Users.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                    rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", false);
 
                 string s = (string)rk.GetValue(Application.ProductName + " by TorteZo Software");
+                rk.Close();
 
                 if ((s != null) && (s == Application.ExecutablePath))
                     return true;
@@ -48,7 +49,7 @@ namespace PELRIMEX
                 if (currentUser)
                     rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                 else
-                    rk = Microsoft.Win32.Registry.Users.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                    rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
 
                 if (enable)
                 {
@@ -61,6 +62,7 @@ namespace PELRIMEX
                     if (value != null)
                         rk.DeleteValue(appName, false);
                 }
+                rk.Close();
                 return true;
             }
             catch { return false; }

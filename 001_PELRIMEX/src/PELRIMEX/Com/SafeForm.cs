@@ -100,7 +100,7 @@ namespace PELRIMEX.Com
                 {
                     this.Maximized = false;
                 }
-                else if(_Fullscreen = value)
+                if(_Fullscreen = value)
                 {
                     if(_Border)
                         FormBorderStyle = FormBorderStyle.None;

@@ -39,8 +39,7 @@ namespace PELRIMEX.IO
 
             if (posEnd > posStart)
             {
-                if (path.Length > posEnd)
-                    return path.Substring(posStart, posEnd - 1 - posStart);
+                return path.Substring(posStart, posEnd - 1 - posStart);
             }
             else
             {
@@ -96,7 +95,7 @@ namespace PELRIMEX.IO
             int posEnd = path.LastIndexOf(Path.DirectorySeparatorChar);
 
             if (posEnd < 0)
-                return path;
+                return string.Empty;
 
             if (path.Length > posEnd)
                 return path.Substring(0, posEnd);

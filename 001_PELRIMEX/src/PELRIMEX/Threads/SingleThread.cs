@@ -258,6 +258,7 @@ namespace PELRIMEX.Threads
 
             // Set the flag to true.
             Working = true;
+            Cancelled = false;
 
             // Destroy the old thread if exists.
             _Thread = null;
