@@ -9,17 +9,17 @@ public sealed class DateAscendComparer : IComparer<FileEntry>
 	public int Compare(FileEntry x, FileEntry y)
 	{
 		int result;
-		if (x.Modified() > y.Modified())
+		if (x.Date() > y.Date())
 		{
 			result = 1;
 		}
-		else if (y.Modified() > x.Modified())
+		else if (y.Date() > x.Date())
 		{
 			result = -1;
 		}
 		else
 		{
-			result = StrCmpLogicalW(x.FullPath(), y.FullPath());
+			result = StrCmpLogicalW(x.Name(), y.Name());
 		}
 		return result;
 	}

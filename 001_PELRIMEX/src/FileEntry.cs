@@ -2,33 +2,22 @@ using System;
 
 public sealed class FileEntry {
 
-	private string fullPath;
-
-	private string directory;
+	private string name;
 
 	private string extension;
 
+	private string folder;
+
 	private long size;
 
-	private DateTime modified;
+	private DateTime date;
 
-	public FileEntry() {
+	public string Name() {
+		return name;
 	}
 
-	public string FullPath() {
-		return fullPath;
-	}
-
-	public void FullPath(string value) {
-		fullPath = value;
-	}
-
-	public string Directory() {
-		return directory;
-	}
-
-	public void Directory(string value) {
-		directory = value;
+	public void Name(string value) {
+		name = value;
 	}
 
 	public string Extension() {
@@ -39,6 +28,14 @@ public sealed class FileEntry {
 		extension = value;
 	}
 
+	public string Folder() {
+		return folder;
+	}
+
+	public void Folder(string value) {
+		folder = value;
+	}
+
 	public long Size() {
 		return size;
 	}
@@ -47,11 +44,11 @@ public sealed class FileEntry {
 		size = value;
 	}
 
-	public DateTime Modified() {
-		return modified;
+	public DateTime Date() {
+		return date;
 	}
 
-	public void Modified(DateTime value) {
-		modified = value;
+	public void Date(DateTime value) {
+		date = value;
 	}
 }

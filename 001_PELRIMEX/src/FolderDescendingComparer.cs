@@ -5,16 +5,13 @@ using System.Runtime.InteropServices;
 public sealed class FolderDescendingComparer : IComparer<FileEntry> {
 
 	[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "StrCmpLogicalW")]
-	private static extern int StrCmpLogicalW(string String1, string String2);
-
-	public FolderDescendingComparer() {
-	}
+	private static extern int StrCmpLogicalW(string psz1, string psz2);
 
 	public int Compare(FileEntry x, FileEntry y) {
-		int num = string.Compare(y.Directory(), x.Directory(), StringComparison.OrdinalIgnoreCase);
-		if (num == 0) {
-			return StrCmpLogicalW(y.FullPath(), x.FullPath());
+		int typeOrder = string.Compare(y.Extension(), x.Extension(), StringComparison.OrdinalIgnoreCase);
+		if (typeOrder == 0) {
+			return StrCmpLogicalW(y.Name(), x.Name());
 		}
-		return num;
+		return typeOrder;
 	}
 }

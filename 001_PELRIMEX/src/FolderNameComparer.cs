@@ -5,16 +5,13 @@ using System.Runtime.InteropServices;
 public sealed class FolderNameComparer : IComparer<FileEntry> {
 
 	[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "StrCmpLogicalW")]
-	private static extern int StrCmpLogicalW(string String1, string String2);
-
-	public FolderNameComparer() {
-	}
+	private static extern int StrCmpLogicalW(string psz1, string psz2);
 
 	public int Compare(FileEntry x, FileEntry y) {
-		int num = string.Compare(x.Directory(), y.Directory(), StringComparison.OrdinalIgnoreCase);
-		if (num == 0) {
-			return StrCmpLogicalW(x.FullPath(), y.FullPath());
+		int typeOrder = string.Compare(x.Extension(), y.Extension(), StringComparison.OrdinalIgnoreCase);
+		if (typeOrder == 0) {
+			return StrCmpLogicalW(x.Name(), y.Name());
 		}
-		return num;
+		return typeOrder;
 	}
 }

@@ -4,18 +4,15 @@ using System.Runtime.InteropServices;
 public sealed class ModifiedNewestFirstNameComparer : IComparer<FileEntry> {
 
 	[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "StrCmpLogicalW")]
-	private static extern int StrCmpLogicalW(string String1, string String2);
-
-	public ModifiedNewestFirstNameComparer() {
-	}
+	private static extern int StrCmpLogicalW(string psz1, string psz2);
 
 	public int Compare(FileEntry x, FileEntry y) {
-		if (x.Modified() > y.Modified()) {
+		if (x.Date() > y.Date()) {
 			return -1;
 		}
-		if (x.Modified() < y.Modified()) {
+		if (x.Date() < y.Date()) {
 			return 1;
 		}
-		return StrCmpLogicalW(x.FullPath(), y.FullPath());
+		return StrCmpLogicalW(x.Name(), y.Name());
 	}
 }

@@ -4,18 +4,15 @@ using System.Runtime.InteropServices;
 public sealed class ModifiedNewestFirstReverseNameComparer : IComparer<FileEntry> {
 
 	[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "StrCmpLogicalW")]
-	private static extern int StrCmpLogicalW(string String1, string String2);
-
-	public ModifiedNewestFirstReverseNameComparer() {
-	}
+	private static extern int StrCmpLogicalW(string psz1, string psz2);
 
 	public int Compare(FileEntry x, FileEntry y) {
-		if (x.Modified() > y.Modified()) {
+		if (x.Date() > y.Date()) {
 			return -1;
 		}
-		if (y.Modified() > x.Modified()) {
+		if (y.Date() > x.Date()) {
 			return 1;
 		}
-		return StrCmpLogicalW(y.FullPath(), x.FullPath());
+		return StrCmpLogicalW(y.Name(), x.Name());
 	}
 }

@@ -4,12 +4,9 @@ using System.Runtime.InteropServices;
 public sealed class NameComparer : IComparer<FileEntry> {
 
 	[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "StrCmpLogicalW")]
-	private static extern int StrCmpLogicalW(string String1, string String2);
-
-	public NameComparer() {
-	}
+	private static extern int StrCmpLogicalW(string psz1, string psz2);
 
 	public int Compare(FileEntry x, FileEntry y) {
-		return StrCmpLogicalW(x.FullPath(), y.FullPath());
+		return StrCmpLogicalW(x.Name(), y.Name());
 	}
 }

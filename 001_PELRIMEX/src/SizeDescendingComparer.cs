@@ -4,10 +4,7 @@ using System.Runtime.InteropServices;
 public sealed class SizeDescendingComparer : IComparer<FileEntry> {
 
 	[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "StrCmpLogicalW")]
-	private static extern int StrCmpLogicalW(string String1, string String2);
-
-	public SizeDescendingComparer() {
-	}
+	private static extern int StrCmpLogicalW(string psz1, string psz2);
 
 	public int Compare(FileEntry x, FileEntry y) {
 		if (x.Size() > y.Size()) {
@@ -16,6 +13,6 @@ public sealed class SizeDescendingComparer : IComparer<FileEntry> {
 		if (y.Size() > x.Size()) {
 			return 1;
 		}
-		return StrCmpLogicalW(y.FullPath(), x.FullPath());
+		return StrCmpLogicalW(y.Name(), x.Name());
 	}
 }

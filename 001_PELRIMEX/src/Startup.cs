@@ -204,28 +204,28 @@ internal sealed class Startup
 				try
 				{
 					var entry = new FileEntry();
-					entry.Extension(Path.GetDirectoryName(path));
-					entry.FullPath(Path.GetFileNameWithoutExtension(path));
-					entry.Directory(Path.GetExtension(path));
+					entry.Folder(Path.GetDirectoryName(path));
+					entry.Name(Path.GetFileNameWithoutExtension(path));
+					entry.Extension(Path.GetExtension(path));
 					switch (SortMode)
 					{
 						case SortOrder.TakenAscend:
-							entry.Modified(GetDateTaken(path));
+							entry.Date(GetDateTaken(path));
 							break;
 						case SortOrder.TakenDescend:
-							entry.Modified(GetDateTaken(path));
+							entry.Date(GetDateTaken(path));
 							break;
 						case SortOrder.CreatedAscend:
-							entry.Modified(GetCreatedTime(path));
+							entry.Date(GetCreatedTime(path));
 							break;
 						case SortOrder.CreatedDescend:
-							entry.Modified(GetCreatedTime(path));
+							entry.Date(GetCreatedTime(path));
 							break;
 						case SortOrder.ModifiedAscend:
-							entry.Modified(GetModifiedTime(path));
+							entry.Date(GetModifiedTime(path));
 							break;
 						case SortOrder.ModifiedDescend:
-							entry.Modified(GetModifiedTime(path));
+							entry.Date(GetModifiedTime(path));
 							break;
 						case SortOrder.SizeAscend:
 							entry.Size(GetFileSize(path));
@@ -282,13 +282,13 @@ internal sealed class Startup
 			paths = new List<string>();
 			foreach (FileEntry entry in entries)
 			{
-				if (entry.Extension().EndsWith(Separator))
+				if (entry.Folder().EndsWith(Separator))
 				{
-					paths.Add(entry.Extension() + entry.FullPath() + entry.Directory());
+					paths.Add(entry.Folder() + entry.Name() + entry.Extension());
 				}
 				else
 				{
-					paths.Add(entry.Extension() + Separator + entry.FullPath() + entry.Directory());
+					paths.Add(entry.Folder() + Separator + entry.Name() + entry.Extension());
 				}
 			}
 		}
