@@ -24,7 +24,7 @@ namespace Tests
         public void Dispose()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
-            Startup.TrayIcon = null;
+            Startup.SettingsWindow = null;
             PELRIMEX.Trans.Init("", false);
             foreach (string lang in Directory.GetFiles(Languages, "*.lang")) File.Delete(lang);
             Directory.Delete(Dir, true);
@@ -32,9 +32,9 @@ namespace Tests
 
         InfoWindow Settings()
         {
-            if (Startup.TrayIcon == null) Ui.Call(View, "InfoItemClick", View, EventArgs.Empty);
-            Viewer.Pump(() => Startup.TrayIcon.Visible);
-            return Startup.TrayIcon;
+            if (Startup.SettingsWindow == null) Ui.Call(View, "InfoItemClick", View, EventArgs.Empty);
+            Viewer.Pump(() => Startup.SettingsWindow.Visible);
+            return Startup.SettingsWindow;
         }
 
         T Control<T>(string name) where T : Control
@@ -56,7 +56,7 @@ namespace Tests
         void Restart()
         {
             Ui.Call(View, "HideMenuItemClick", View, EventArgs.Empty);
-            Startup.TrayIcon = null;
+            Startup.SettingsWindow = null;
             View = Viewer.Start(Dir);
             PELRIMEX.Trans.Init(Startup.LangFile, false);
         }
@@ -95,47 +95,47 @@ namespace Tests
             Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("a.jpg") && !Ui.Get<bool>(View, "loading")));
             Ui.Call(View, "HandleKeyDown", View, new KeyEventArgs(Keys.F2));
             // The keys go where the user last clicked in the settings window.
-            Control<CheckBox>("SingleClick").Focus();
+            Control<CheckBox>("ShowBorder").Focus();
             Viewer.KeyPress(Keys.F2);
-            Assert.False(Startup.TrayIcon.Visible);
+            Assert.False(Startup.SettingsWindow.Visible);
             Viewer.KeyPress(Keys.Right);
             Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("b.jpg")));
             Viewer.KeyPress(Keys.F2);
-            Assert.True(Startup.TrayIcon.Visible);
-            Control<CheckBox>("SingleClick").Focus();
+            Assert.True(Startup.SettingsWindow.Visible);
+            Control<CheckBox>("ShowBorder").Focus();
             Press("btnOK");
-            Assert.False(Startup.TrayIcon.Visible);
+            Assert.False(Startup.SettingsWindow.Visible);
             Viewer.KeyPress(Keys.Left);
             Assert.True(Viewer.Pump(() => Viewer.Current(View).EndsWith("a.jpg")));
             Ui.Call(View, "InfoItemClick", View, EventArgs.Empty);
-            Assert.True(Startup.TrayIcon.Visible);
+            Assert.True(Startup.SettingsWindow.Visible);
             View.Dispose();
-            Startup.TrayIcon.Dispose();
+            Startup.SettingsWindow.Dispose();
 
             Viewer.Setup(Dir);
             Startup.UsingLegacyFolder = true;
             View = new ImageViewer();
             View.Show();
-            Assert.True(Viewer.Pump(() => Startup.TrayIcon != null && !Startup.TrayIcon.IsDisposed && Startup.TrayIcon.Visible));
+            Assert.True(Viewer.Pump(() => Startup.SettingsWindow != null && !Startup.SettingsWindow.IsDisposed && Startup.SettingsWindow.Visible));
         }
 
         [Fact]
         public void EachGroupChangesTheWindowAtOnceAndIsKeptAfterARestart()
         {
             View = Viewer.Start(Dir);
-            Control<CheckBox>("SingleClick").Checked = false;
+            Control<CheckBox>("ShowBorder").Checked = false;
             Assert.False(View.Border);
             Assert.True(View.hideMenuItem.Available);
-            Control<ComboBox>("Spacing").SelectedIndex = 1;
+            Control<ComboBox>("ToolbarPosition").SelectedIndex = 1;
             Assert.Equal(DockStyle.Bottom, Ui.Get<MenuStrip>(View, "toolbar").Dock);
-            Control<CheckBox>("ExpandTree").Checked = false;
+            Control<CheckBox>("ShowShuffleButton").Checked = false;
             Assert.False(Ui.Get<ToolStripMenuItem>(View, "shuffleItem").Available);
             Control<ComboBox>("SortMode").SelectedIndex = (int)SortOrder.SizeAscend;
-            Control<CheckBox>("ShowStatusBar").Checked = true;
+            Control<CheckBox>("UseTrashFolder").Checked = true;
             Ui.Get<ColorDialog>(Settings(), "colorDialog").Color = Color.FromArgb(10, 20, 30);
             Ui.Answer(DialogResult.OK, () => Press("BackColor"));
             Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), Ui.Get<Label>(View, "errorLabel").BackColor.ToArgb());
-            Control<ComboBox>("StartMode").SelectedIndex = (int)DockSide.Top;
+            Control<ComboBox>("PinSide").SelectedIndex = (int)DockSide.Top;
             Assert.Equal(Screen.GetWorkingArea(View).Top, View.Top);
 
             Restart();
@@ -143,7 +143,7 @@ namespace Tests
             Assert.Equal(DockStyle.Bottom, Ui.Get<MenuStrip>(View, "toolbar").Dock);
             Assert.False(Ui.Get<ToolStripMenuItem>(View, "shuffleItem").Available);
             Assert.Equal(SortOrder.SizeAscend, Startup.SortMode);
-            Assert.True(Startup.ShowStatusBar);
+            Assert.True(Startup.UseTrashFolder);
             Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), Startup.BackColor.ToArgb());
             Assert.Equal(PELRIMEX.Com.PinMode.Top, View.Pin);
             Press("ResetColors");
@@ -163,22 +163,22 @@ namespace Tests
                 View = Viewer.Start(Dir, pics);
                 Assert.True(Viewer.Pump(() => Viewer.Current(View) != "" && !Ui.Get<bool>(View, "loading")));
                 ChooseOnDesktop(Path.GetFileName(trash), () => Press("ChooseTrash"));
-                Assert.Equal(trash, Startup.LastPath);
+                Assert.Equal(trash, Startup.TrashFolder);
                 Ui.Call(View, "HandleDeleteArmTimerTick", View, EventArgs.Empty);
                 Ui.Call(View, "DeleteItemClick", View, EventArgs.Empty);
                 Assert.True(File.Exists(Path.Combine(trash, "a.jpg")));
 
                 Restart();
-                Assert.Equal(trash, Startup.LastPath);
+                Assert.Equal(trash, Startup.TrashFolder);
                 Press("DefaultTrash");
-                Assert.Equal(Startup.DefaultLastPath, Startup.LastPath);
+                Assert.Equal(Startup.DefaultTrashFolder, Startup.TrashFolder);
                 Startup.CommandArgs = new[] { "CSlide.exe", pics };
                 Startup.ArgCount = 2;
                 Ui.Call(View, "HandleShown", View, EventArgs.Empty);
                 Assert.True(Viewer.Pump(() => Viewer.Current(View) != "" && !Ui.Get<bool>(View, "loading")));
                 Ui.Call(View, "HandleDeleteArmTimerTick", View, EventArgs.Empty);
                 Ui.Call(View, "DeleteItemClick", View, EventArgs.Empty);
-                Assert.True(File.Exists(Path.Combine(Startup.DefaultLastPath, "b.jpg")));
+                Assert.True(File.Exists(Path.Combine(Startup.DefaultTrashFolder, "b.jpg")));
             }
             finally
             {
@@ -196,9 +196,9 @@ namespace Tests
             Assert.True(FileAssociationRegistry.IsRegistered(".png", false));
             Assert.True(Startup.IsShortcutToThisExe(false));
             Assert.True(StartupRegistration.IsStartupEnabled(true));
-            Startup.TrayIcon.Hide();
-            Startup.TrayIcon.ClearInfo();
-            Startup.TrayIcon.Show();
+            Startup.SettingsWindow.Hide();
+            Startup.SettingsWindow.ClearInfo();
+            Startup.SettingsWindow.Show();
             Assert.True(Control<CheckBox>("FileTypes").Checked && Control<CheckBox>("SendTo").Checked && Control<CheckBox>("StartWithWindows").Checked);
 
             Control<CheckBox>("FileTypes").Checked = false;
@@ -207,8 +207,8 @@ namespace Tests
             Assert.False(FileAssociationRegistry.IsRegistered(".png", false));
             Assert.False(File.Exists(Startup.SendToShortcutPath));
             Assert.False(StartupRegistration.IsStartupEnabled(true));
-            Startup.TrayIcon.Dispose();
-            Startup.TrayIcon = null;
+            Startup.SettingsWindow.Dispose();
+            Startup.SettingsWindow = null;
             Assert.False(Control<CheckBox>("FileTypes").Checked || Control<CheckBox>("SendTo").Checked || Control<CheckBox>("StartWithWindows").Checked);
         }
 

@@ -18,7 +18,7 @@ namespace Tests
         public void Dispose()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
-            Startup.TrayIcon = null;
+            Startup.SettingsWindow = null;
             Directory.Delete(Dir, true);
         }
 
@@ -199,14 +199,14 @@ namespace Tests
             Key(Keys.Space);
             Assert.True(Ui.Get<Timer>(View, "slideshowTimer").Enabled);
             Click("Interval5ItemClick");
-            Assert.Equal(5, Startup.ItemLimit);
+            Assert.Equal(5, Startup.SlideshowInterval);
             for (int i = 0; i < 4; i++) Click("HandleSlideshowTick");
             Assert.Equal(a, Viewer.Current(View));
             Click("HandleSlideshowTick");
             Assert.True(Shows(b));
             ToolStripTextBox box = Ui.Get<ToolStripTextBox>(View, "intervalTextBox");
             box.Text = "12";
-            Assert.Equal(12, Startup.ItemLimit);
+            Assert.Equal(12, Startup.SlideshowInterval);
             box.Text = "0";
             Assert.Equal("12", box.Text);
             box.Text = "ab";
@@ -269,7 +269,7 @@ namespace Tests
             Image first = image();
             Click("LoaderOptionItemClick");
             Assert.True(Shows(a));
-            Assert.False(Startup.AlwaysOnTop);
+            Assert.False(Startup.AutoRotate);
             Assert.NotSame(first, image());
             Click("GrayscaleItemClick");
             Assert.True(Shows(a));
@@ -334,15 +334,15 @@ namespace Tests
             Click("HandleDeleteArmTimerTick");
             Click("DeleteItemClick");
             Assert.False(File.Exists(a));
-            Assert.True(File.Exists(Path.Combine(Startup.DefaultLastPath, "a.jpg")));
+            Assert.True(File.Exists(Path.Combine(Startup.DefaultTrashFolder, "a.jpg")));
             Assert.True(Shows(other));
             Key(Keys.Control | Keys.Delete);
-            Assert.True(File.Exists(Path.Combine(Startup.DefaultLastPath, "a (2).jpg")));
+            Assert.True(File.Exists(Path.Combine(Startup.DefaultTrashFolder, "a (2).jpg")));
             // F5 hands the trash folder to the shell, which Mono's Process.Start cannot reach here: its message shows.
-            Startup.ShowStatusBar = true;
-            Directory.Delete(Startup.DefaultLastPath, true);
+            Startup.UseTrashFolder = true;
+            Directory.Delete(Startup.DefaultTrashFolder, true);
             Assert.Equal("CSlide|", Ui.Answer(DialogResult.OK, () => Key(Keys.F5)));
-            Assert.True(Directory.Exists(Startup.DefaultLastPath));
+            Assert.True(Directory.Exists(Startup.DefaultTrashFolder));
         }
 
         [Fact]
@@ -385,8 +385,8 @@ namespace Tests
             File.SetLastWriteTime(one, now.AddHours(-2));
             File.SetLastWriteTime(two, now.AddHours(-1));
             Start(Folder());
-            Startup.TrayIcon = new InfoWindow(View);
-            ComboBox sort = (ComboBox)Startup.TrayIcon.Controls.Find("SortMode", true)[0];
+            Startup.SettingsWindow = new InfoWindow(View);
+            ComboBox sort = (ComboBox)Startup.SettingsWindow.Controls.Find("SortMode", true)[0];
             var orders = new Dictionary<SortOrder, string[]>
             {
                 { SortOrder.NameAscend, new[] { one, two, ten } },
@@ -414,7 +414,7 @@ namespace Tests
         public void UninstallRemovesTheFileTypesAndExitsWithoutAWindow()
         {
             Viewer.Setup(Dir);
-            Assert.True(Startup.HasContextMenuEntry(".jpg"));
+            Assert.True(Startup.RegisterFileType(".jpg"));
             // As CSlide.exe itself registers it, written out for the other process to read.
             string progId = @"Software\Classes\" + ResourceStrings.ResolveString(53112763) + "CSlide.jpg";
             using (var command = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(progId + @"\shell\open\command", true))

@@ -21,7 +21,7 @@ internal sealed class FileScanner {
 		comparison = StringComparison.OrdinalIgnoreCase;
 		selection = srcpth;
 		worker = bgwrkr;
-		extensions = Startup.GetSelectedFolders();
+		extensions = Startup.GetSelectedExtensions();
 		extensionCount = extensions.Count;
 	}
 

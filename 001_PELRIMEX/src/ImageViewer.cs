@@ -145,29 +145,29 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 		SetTitle(Application.ProductName);
 		SafeLocation = Startup.WindowLocation;
-		Border = Startup.SingleClick;
-		TitleBar = Startup.SortFolders;
-		this.ShowInTaskbar = Startup.ShowExtensions;
+		Border = Startup.ShowBorder;
+		TitleBar = Startup.ShowTitleBar;
+		this.ShowInTaskbar = Startup.ShowInTaskbar;
 		zoomItem.Text = Decimal.Zero.ToString(ResourceStrings.ResolveString(53108179)) + ResourceStrings.ResolveString(53108197);
 		CreateBlankIcon();
 		this.checkImage = PadIcon(Resources2.Image10());
-		intervalTextBox.Text = Startup.ItemLimit.ToString();
+		intervalTextBox.Text = Startup.SlideshowInterval.ToString();
 		if (Startup.ViewMode == ColorMode.Grayscale)
 		{
 			grayscaleItem.Image = this.checkImage;
 		}
 
-		if (!Startup.SingleClick || !Startup.SortFolders)
+		if (!Startup.ShowBorder || !Startup.ShowTitleBar)
 		{
 			hideMenuItem.Visible = true;
 		}
 
-		minimizeItem.Enabled = Startup.ShowExtensions;
+		minimizeItem.Enabled = Startup.ShowInTaskbar;
 		this.Opacity = Startup.Opacity / 100D;
-		SnapToEdges = Startup.ConfirmDelete;
-		this.Pin = (PELRIMEX.Com.PinMode)Startup.StartMode;
+		SnapToEdges = Startup.SnapToEdges;
+		this.Pin = (PELRIMEX.Com.PinMode)Startup.PinSide;
 		PinForm();
-		if (Startup.ShowToolbar)
+		if (Startup.AutoHideToolbar)
 		{
 			toolbarBorder.Visible = toolbar.Visible = false;
 		}
@@ -177,9 +177,9 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			toolbar.SendToBack();
 		}
 
-		slideshowTimer.Enabled = Startup.UseDarkTheme;
-		shuffle = Startup.ShowHeaders;
-		if (Startup.AlwaysOnTop)
+		slideshowTimer.Enabled = Startup.StartPlaying;
+		shuffle = Startup.StartShuffled;
+		if (Startup.AutoRotate)
 		{
 			loaderOptionItem.Image = this.checkImage;
 		}
@@ -205,18 +205,18 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 	private void HandleShown(Object sender, EventArgs e) {
 		SafeClientSize = Startup.WindowSize;
-		if (Startup.ShowHiddenFiles)
+		if (Startup.StartFullscreen)
 		{
 			ToggleFullScreen();
 		}
-		else if (Startup.ShowThumbnails)
+		else if (Startup.StartMaximized)
 		{
 			Maximized = true;
 		}
 
 		if (Startup.ArgCount > 1)
 		{
-			var extensions = Startup.GetSelectedFolders();
+			var extensions = Startup.GetSelectedExtensions();
 			Int32 extensionCount = extensions.Count;
 			Int32 argIndex;
 			var selection = new ScanSelection();
@@ -406,7 +406,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		e.Cancel = true;
 		Startup.WindowSize = SafeClientSize;
 		Startup.WindowLocation = SafeLocation;
-		Startup.ShowThumbnails = this.Maximized;
+		Startup.StartMaximized = this.Maximized;
 		Startup.SaveSettings();
 		scanWorker.Dispose();
 		ShowCursor();
@@ -459,7 +459,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			{
 				if (reader.BaseStream.Length > 0L)
 				{
-					var extensions = Startup.GetSelectedFolders();
+					var extensions = Startup.GetSelectedExtensions();
 					Int32 extensionCount = extensions.Count;
 					while (!reader.EndOfStream)
 					{
@@ -570,7 +570,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	private void HandleSlideshowTick(Object sender, EventArgs e) {
 		if (!loading && !IsOverDeleteButton() && !imageContextMenu.Visible && pictureBox.Cursor == Cursors.Default)
 		{
-			if (++tickCount == Startup.ItemLimit)
+			if (++tickCount == Startup.SlideshowInterval)
 			{
 				ShowNext();
 			}
@@ -578,7 +578,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	private void HandleCursorTimerTick(Object sender, EventArgs e) {
-		if (Startup.AutoRefresh)
+		if (Startup.HideIdleCursor)
 		{
 			if (lastMousePosition.Equals(Control.MousePosition))
 			{
@@ -708,7 +708,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	public void SetChromeHidden(Boolean hidden) {
-		if (Startup.ShowToolbar = hidden)
+		if (Startup.AutoHideToolbar = hidden)
 		{
 			toolbarBorder.Visible = toolbar.Visible = false;
 			imagePanel.SendToBack();
@@ -723,7 +723,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	private void UpdateToolbarVisibility() {
-		if (Startup.ShowToolbar)
+		if (Startup.AutoHideToolbar)
 		{
 			Point clientPoint = this.PointToClient(Control.MousePosition);
 			Rectangle bounds = toolbar.Bounds;
@@ -740,7 +740,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 	public void ApplyMenuLayout() {
 		Int32 verticalPadding = 7;
-		switch (Startup.Spacing)
+		switch (Startup.ToolbarPosition)
 		{
 			case 0:
 				menuItem.DropDownDirection = ToolStripDropDownDirection.BelowLeft;
@@ -784,11 +784,11 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	public void ApplyMenuVisibility() {
-		openItem.Visible = Startup.EnableNotifications;
-		folderStartItem.Visible = folderEndItem.Visible = Startup.FlatStyle;
-		shuffleItem.Visible = Startup.ExpandTree;
-		zoomItem.Visible = Startup.ShowPreview;
-		deleteItem.Visible = Startup.RememberWindow;
+		openItem.Visible = Startup.ShowOpenButton;
+		folderStartItem.Visible = folderEndItem.Visible = Startup.ShowFolderButtons;
+		shuffleItem.Visible = Startup.ShowShuffleButton;
+		zoomItem.Visible = Startup.ShowZoomButton;
+		deleteItem.Visible = Startup.ShowDeleteButton;
 	}
 
 	private void ApplyFonts() {
@@ -797,7 +797,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 	public void UpdateZoomMenuPadding() {
 		Int32 verticalPadding = 7;
-		if (Startup.Spacing == 0)
+		if (Startup.ToolbarPosition == 0)
 		{
 			verticalPadding = 1;
 		}
@@ -812,7 +812,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			slideshowItem.Text = ResourceStrings.ResolveString(53102592);
 			var textSize = TextRenderer.MeasureText(ResourceStrings.ResolveString(53108114), slideshowItem.Font);
 			var runningWidth = textSize.Width;
-			if (Startup.Margin == 1 || Startup.Padding > runningWidth)
+			if (Startup.ToolbarDisplayStyle == 1 || Startup.ToolbarIconSize > runningWidth)
 			{
 				slideshowItem.Padding = new Padding(7, verticalPadding, 7, verticalPadding);
 			}
@@ -820,9 +820,9 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			{
 				textSize = TextRenderer.MeasureText(ResourceStrings.ResolveString(53102592), slideshowItem.Font);
 				var stoppedWidth = textSize.Width;
-				if (Startup.Margin == 0 && Startup.Padding > stoppedWidth)
+				if (Startup.ToolbarDisplayStyle == 0 && Startup.ToolbarIconSize > stoppedWidth)
 				{
-					stoppedWidth = Startup.Padding;
+					stoppedWidth = Startup.ToolbarIconSize;
 				}
 
 				Int32 difference = runningWidth - stoppedWidth;
@@ -839,7 +839,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	private void CreateBlankIcon() {
-		var size = Startup.Padding / 2;
+		var size = Startup.ToolbarIconSize / 2;
 		var fontSize = (Int32) this.Font.SizeInPoints;
 		if (size > 32)
 		{
@@ -896,7 +896,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			}
 		}
 
-		Int32 size = Startup.Padding;
+		Int32 size = Startup.ToolbarIconSize;
 		if (Startup.IsDefaultAccent())
 		{
 			if (size != 32)
@@ -971,7 +971,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			zoomOutItem.Image = this.PadIcon(Resources2.Image25());
 			infoItem.Image = this.PadIcon(Resources2.Image18());
 			this.checkImage = this.PadIcon(Resources2.Image10());
-			if (Startup.CompactRows)
+			if (Startup.AccentFrame)
 			{
 				this.BackColor = Startup.DefaultAccentColor;
 			}
@@ -1054,7 +1054,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			zoomOutItem.Image = this.PadIcon(ImageTools.Colorize(Resources2.Image25(), Startup.AccentColor, false, false, true));
 			infoItem.Image = this.PadIcon(ImageTools.Colorize(Resources2.Image18(), Startup.AccentColor, false, false, true));
 			this.checkImage = this.PadIcon(ImageTools.Colorize(Resources2.Image10(), Startup.AccentColor, false, false, true));
-			if (Startup.CompactRows)
+			if (Startup.AccentFrame)
 			{
 				this.BackColor = Startup.AccentColor;
 			}
@@ -1134,7 +1134,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		}
 		else
 		{
-			var loader = new ImageLoader(path, Startup.ViewMode, Startup.AlwaysOnTop);
+			var loader = new ImageLoader(path, Startup.ViewMode, Startup.AutoRotate);
 			loader.SetInterval(50);
 			loader.AddStateChanged(new DockEventHandler(HandleImageLoaded));
 			loader.Start(true);
@@ -1296,29 +1296,29 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		{
 			if (deleteArmed && !String.IsNullOrEmpty(currentFile) && !loading)
 			{
-				if (Startup.ShowStatusBar || !HasRecycleBin(currentFile))
+				if (Startup.UseTrashFolder || !HasRecycleBin(currentFile))
 				{
-					if (Startup.LastPath == Startup.DefaultLastPath)
+					if (Startup.TrashFolder == Startup.DefaultTrashFolder)
 					{
-						if (!Directory.Exists(Startup.LastPath))
+						if (!Directory.Exists(Startup.TrashFolder))
 						{
-							Directory.CreateDirectory(Startup.LastPath);
+							Directory.CreateDirectory(Startup.TrashFolder);
 						}
 
-						MoveToFolder(currentFile, Startup.LastPath);
+						MoveToFolder(currentFile, Startup.TrashFolder);
 					}
-					else if (Directory.Exists(Startup.LastPath))
+					else if (Directory.Exists(Startup.TrashFolder))
 					{
-						MoveToFolder(currentFile, Startup.LastPath);
+						MoveToFolder(currentFile, Startup.TrashFolder);
 					}
 					else
 					{
-						if (!Directory.Exists(Startup.DefaultLastPath))
+						if (!Directory.Exists(Startup.DefaultTrashFolder))
 						{
-							Directory.CreateDirectory(Startup.DefaultLastPath);
+							Directory.CreateDirectory(Startup.DefaultTrashFolder);
 						}
 
-						MoveToFolder(currentFile, Startup.DefaultLastPath);
+						MoveToFolder(currentFile, Startup.DefaultTrashFolder);
 					}
 				}
 				else
@@ -1338,20 +1338,20 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	private void OpenTrashFolder() {
 		try
 		{
-			if (Startup.ShowStatusBar)
+			if (Startup.UseTrashFolder)
 			{
-				if (Directory.Exists(Startup.LastPath))
+				if (Directory.Exists(Startup.TrashFolder))
 				{
-					Process.Start(Startup.LastPath);
+					Process.Start(Startup.TrashFolder);
 				}
 				else
 				{
-					if (!Directory.Exists(Startup.DefaultLastPath))
+					if (!Directory.Exists(Startup.DefaultTrashFolder))
 					{
-						Directory.CreateDirectory(Startup.DefaultLastPath);
+						Directory.CreateDirectory(Startup.DefaultTrashFolder);
 					}
 
-					Process.Start(Startup.DefaultLastPath);
+					Process.Start(Startup.DefaultTrashFolder);
 				}
 			}
 			else
@@ -1759,7 +1759,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		ShowLoadingIndicator();
 		errorLabel.Text = ResourceStrings.ResolveString(53107723) + this.newLine + message;
 		errorLabel.Visible = true;
-		tickCount = Startup.ItemLimit - 5;
+		tickCount = Startup.SlideshowInterval - 5;
 	}
 
 	private Int32 FindForward(List<String> files, Int32 start) {
@@ -1880,7 +1880,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		slideshowTimer.Enabled = !slideshowTimer.Enabled;
 		ApplyControlColors();
 		UpdateZoomMenuPadding();
-		Int32 size = Startup.Padding;
+		Int32 size = Startup.ToolbarIconSize;
 		if (Startup.IsDefaultAccent())
 		{
 			if (size != 32)
@@ -1939,7 +1939,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			}
 		}
 
-		Int32 size = Startup.Padding;
+		Int32 size = Startup.ToolbarIconSize;
 		if (Startup.IsDefaultAccent())
 		{
 			if (size != 32)
@@ -1998,7 +1998,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			this.PinForm();
 		}
 
-		Startup.ShowHiddenFiles = this.Fullscreen;
+		Startup.StartFullscreen = this.Fullscreen;
 	}
 
 	private void OpenFolder() {
@@ -2125,7 +2125,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 	public void ApplyDisplayStyle() {
 		var style = ToolStripItemDisplayStyle.ImageAndText;
-		switch (Startup.Margin)
+		switch (Startup.ToolbarDisplayStyle)
 		{
 			case 1:
 				style = ToolStripItemDisplayStyle.Image;
@@ -2144,7 +2144,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	public void ApplyControlColors() {
-		if (Startup.Margin == 2)
+		if (Startup.ToolbarDisplayStyle == 2)
 		{
 			Color accent = Startup.GetAccentColor();
 			if (slideshowTimer.Enabled)
@@ -2173,7 +2173,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 	public void ApplyTextRelation() {
 		TextImageRelation relation = TextImageRelation.ImageAboveText;
-		switch (Startup.IndentLevel)
+		switch (Startup.ToolbarTextRelation)
 		{
 			case 1:
 				relation = TextImageRelation.TextAboveImage;
@@ -2217,26 +2217,26 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 	private void ToggleInfoWindow() {
 		ShowCursor();
-		if (Startup.TrayIcon == null || Startup.TrayIcon.IsDisposed)
+		if (Startup.SettingsWindow == null || Startup.SettingsWindow.IsDisposed)
 		{
-			Startup.TrayIcon = new InfoWindow(this);
-			Startup.TrayIcon.Show();
+			Startup.SettingsWindow = new InfoWindow(this);
+			Startup.SettingsWindow.Show();
 		}
-		else if (Startup.TrayIcon == Form.ActiveForm)
+		else if (Startup.SettingsWindow == Form.ActiveForm)
 		{
-			Startup.TrayIcon.Hide();
-			Startup.TrayIcon.ClearInfo();
+			Startup.SettingsWindow.Hide();
+			Startup.SettingsWindow.ClearInfo();
 			RaiseWindow(false);
 		}
 		else
 		{
-			if (!Startup.TrayIcon.Visible)
+			if (!Startup.SettingsWindow.Visible)
 			{
-				Startup.TrayIcon.Show();
+				Startup.SettingsWindow.Show();
 			}
 
-			Startup.TrayIcon.BringToFront();
-			Startup.TrayIcon.Activate();
+			Startup.SettingsWindow.BringToFront();
+			Startup.SettingsWindow.Activate();
 		}
 	}
 
@@ -2289,7 +2289,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	private void HandleDragDrop(Object sender, DragEventArgs e) {
 		var paths = (String[]) e.Data.GetData(DataFormats.FileDrop, false);
 		var selection = new ScanSelection();
-		var extensions = Startup.GetSelectedFolders();
+		var extensions = Startup.GetSelectedExtensions();
 		Int32 extensionCount = extensions.Count;
 		foreach (String path in paths)
 		{
@@ -2411,7 +2411,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	private void HandleToolbarMouseLeave(Object sender, EventArgs e) {
-		if (Startup.ShowToolbar && !IsMenuOpen() && (Control.MouseButtons & MouseButtons.Left) != MouseButtons.Left)
+		if (Startup.AutoHideToolbar && !IsMenuOpen() && (Control.MouseButtons & MouseButtons.Left) != MouseButtons.Left)
 		{
 			toolbarBorder.Visible = toolbar.Visible = false;
 		}
@@ -2628,13 +2628,13 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	private void IntervalTextChanged(Object sender, EventArgs e) {
-		UInt16 seconds = Startup.ItemLimit;
+		UInt16 seconds = Startup.SlideshowInterval;
 		if (UInt16.TryParse(intervalTextBox.Text, out seconds) && seconds > 0)
 		{
-			Startup.ItemLimit = seconds;
+			Startup.SlideshowInterval = seconds;
 			tickCount = 0;
 			interval30Item.Image = interval20Item.Image = interval10Item.Image = interval5Item.Image = this.blankImage;
-			switch (Startup.ItemLimit)
+			switch (Startup.SlideshowInterval)
 			{
 				case 5:
 					interval5Item.Image = this.checkImage;
@@ -2652,7 +2652,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		}
 		else
 		{
-			intervalTextBox.Text = Startup.ItemLimit.ToString();
+			intervalTextBox.Text = Startup.SlideshowInterval.ToString();
 		}
 
 		ResizeIntervalBox();
@@ -2705,7 +2705,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	private void LoaderOptionItemClick(Object sender, EventArgs e) {
-		if (Startup.AlwaysOnTop = !Startup.AlwaysOnTop)
+		if (Startup.AutoRotate = !Startup.AutoRotate)
 		{
 			loaderOptionItem.Image = this.checkImage;
 		}

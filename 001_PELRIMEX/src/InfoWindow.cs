@@ -68,95 +68,95 @@ public sealed class InfoWindow : Form
     private void ReadInfo()
     {
         AddPage("Window");
-        AddCheck("SingleClick", "Border", Startup.SingleClick, delegate(bool value)
+        AddCheck("ShowBorder", "Border", Startup.ShowBorder, delegate(bool value)
         {
-            viewer.Border = Startup.SingleClick = value;
-            viewer.hideMenuItem.Visible = !Startup.SingleClick || !Startup.SortFolders || viewer.Fullscreen;
+            viewer.Border = Startup.ShowBorder = value;
+            viewer.hideMenuItem.Visible = !Startup.ShowBorder || !Startup.ShowTitleBar || viewer.Fullscreen;
         });
-        AddCheck("SortFolders", "Title bar", Startup.SortFolders, delegate(bool value)
+        AddCheck("ShowTitleBar", "Title bar", Startup.ShowTitleBar, delegate(bool value)
         {
-            viewer.TitleBar = Startup.SortFolders = value;
-            viewer.hideMenuItem.Visible = !Startup.SingleClick || !Startup.SortFolders || viewer.Fullscreen;
+            viewer.TitleBar = Startup.ShowTitleBar = value;
+            viewer.hideMenuItem.Visible = !Startup.ShowBorder || !Startup.ShowTitleBar || viewer.Fullscreen;
         });
-        AddCheck("ShowExtensions", "Show in the taskbar", Startup.ShowExtensions, delegate(bool value)
+        AddCheck("ShowInTaskbar", "Show in the taskbar", Startup.ShowInTaskbar, delegate(bool value)
         {
-            viewer.ShowInTaskbar = viewer.minimizeItem.Enabled = Startup.ShowExtensions = value;
+            viewer.ShowInTaskbar = viewer.minimizeItem.Enabled = Startup.ShowInTaskbar = value;
         });
         AddNumber("Opacity", "Opacity (%)", Startup.Opacity, 20, 100, delegate(int value)
         {
             Startup.Opacity = (byte)value;
             viewer.Opacity = value / 100D;
         });
-        AddChoice("StartMode", "Pin to a screen edge", new string[] { "None", "Left", "Right", "Top", "Bottom" }, (int)Startup.StartMode, delegate(int value)
+        AddChoice("PinSide", "Pin to a screen edge", new string[] { "None", "Left", "Right", "Top", "Bottom" }, (int)Startup.PinSide, delegate(int value)
         {
-            Startup.StartMode = (DockSide)value;
+            Startup.PinSide = (DockSide)value;
             viewer.Pin = (PELRIMEX.Com.PinMode)value;
             viewer.PinForm();
         });
-        AddCheck("ConfirmDelete", "Snap to the screen edges", Startup.ConfirmDelete, delegate(bool value)
+        AddCheck("SnapToEdges", "Snap to the screen edges", Startup.SnapToEdges, delegate(bool value)
         {
-            viewer.SnapToEdges = Startup.ConfirmDelete = value;
+            viewer.SnapToEdges = Startup.SnapToEdges = value;
         });
 
         AddPage("Toolbar");
-        AddChoice("Spacing", "Position", new string[] { "Top", "Bottom", "Left", "Right" }, Startup.Spacing, delegate(int value)
+        AddChoice("ToolbarPosition", "Position", new string[] { "Top", "Bottom", "Left", "Right" }, Startup.ToolbarPosition, delegate(int value)
         {
-            Startup.Spacing = (byte)value;
+            Startup.ToolbarPosition = (byte)value;
             viewer.ApplyMenuLayout();
             viewer.UpdateZoomMenuPadding();
         });
-        AddNumber("Padding", "Icon size", Startup.Padding, 16, 64, delegate(int value)
+        AddNumber("ToolbarIconSize", "Icon size", Startup.ToolbarIconSize, 16, 64, delegate(int value)
         {
-            Startup.Padding = (byte)value;
+            Startup.ToolbarIconSize = (byte)value;
             viewer.ApplyIcons();
         });
-        AddChoice("Margin", "Show", new string[] { "Icons and text", "Icons", "Text" }, Startup.Margin, delegate(int value)
+        AddChoice("ToolbarDisplayStyle", "Show", new string[] { "Icons and text", "Icons", "Text" }, Startup.ToolbarDisplayStyle, delegate(int value)
         {
-            Startup.Margin = (byte)value;
+            Startup.ToolbarDisplayStyle = (byte)value;
             viewer.ApplyDisplayStyle();
             viewer.UpdateZoomMenuPadding();
         });
-        AddChoice("IndentLevel", "Text", new string[] { "Under the icon", "Above the icon", "Right of the icon", "Left of the icon" }, Startup.IndentLevel, delegate(int value)
+        AddChoice("ToolbarTextRelation", "Text", new string[] { "Under the icon", "Above the icon", "Right of the icon", "Left of the icon" }, Startup.ToolbarTextRelation, delegate(int value)
         {
-            Startup.IndentLevel = (byte)value;
+            Startup.ToolbarTextRelation = (byte)value;
             viewer.ApplyTextRelation();
         });
-        AddCheck("ShowToolbar", "Hide until the mouse comes", Startup.ShowToolbar, viewer.SetChromeHidden);
-        AddCheck("EnableNotifications", "Open button", Startup.EnableNotifications, delegate(bool value)
+        AddCheck("AutoHideToolbar", "Hide until the mouse comes", Startup.AutoHideToolbar, viewer.SetChromeHidden);
+        AddCheck("ShowOpenButton", "Open button", Startup.ShowOpenButton, delegate(bool value)
         {
-            Startup.EnableNotifications = value;
+            Startup.ShowOpenButton = value;
             viewer.ApplyMenuVisibility();
         });
-        AddCheck("FlatStyle", "Folder start and end buttons", Startup.FlatStyle, delegate(bool value)
+        AddCheck("ShowFolderButtons", "Folder start and end buttons", Startup.ShowFolderButtons, delegate(bool value)
         {
-            Startup.FlatStyle = value;
+            Startup.ShowFolderButtons = value;
             viewer.ApplyMenuVisibility();
         });
-        AddCheck("ExpandTree", "Shuffle button", Startup.ExpandTree, delegate(bool value)
+        AddCheck("ShowShuffleButton", "Shuffle button", Startup.ShowShuffleButton, delegate(bool value)
         {
-            Startup.ExpandTree = value;
+            Startup.ShowShuffleButton = value;
             viewer.ApplyMenuVisibility();
         });
-        AddCheck("ShowPreview", "Zoom button", Startup.ShowPreview, delegate(bool value)
+        AddCheck("ShowZoomButton", "Zoom button", Startup.ShowZoomButton, delegate(bool value)
         {
-            Startup.ShowPreview = value;
+            Startup.ShowZoomButton = value;
             viewer.ApplyMenuVisibility();
         });
-        AddCheck("RememberWindow", "Delete button", Startup.RememberWindow, delegate(bool value)
+        AddCheck("ShowDeleteButton", "Delete button", Startup.ShowDeleteButton, delegate(bool value)
         {
-            Startup.RememberWindow = value;
+            Startup.ShowDeleteButton = value;
             viewer.ApplyMenuVisibility();
         });
 
         AddPage("Slideshow");
-        AddCheck("UseDarkTheme", "Start playing", Startup.UseDarkTheme, delegate(bool value) { Startup.UseDarkTheme = value; });
-        AddCheck("ShowHeaders", "Start shuffled", Startup.ShowHeaders, delegate(bool value) { Startup.ShowHeaders = value; });
-        AddCheck("AutoRefresh", "Hide the idle cursor", Startup.AutoRefresh, delegate(bool value) { Startup.AutoRefresh = value; });
+        AddCheck("StartPlaying", "Start playing", Startup.StartPlaying, delegate(bool value) { Startup.StartPlaying = value; });
+        AddCheck("StartShuffled", "Start shuffled", Startup.StartShuffled, delegate(bool value) { Startup.StartShuffled = value; });
+        AddCheck("HideIdleCursor", "Hide the idle cursor", Startup.HideIdleCursor, delegate(bool value) { Startup.HideIdleCursor = value; });
         AddChoice("SortMode", "Sort order", Enum.GetNames(typeof(SortOrder)), (int)Startup.SortMode, delegate(int value) { Startup.SortMode = (SortOrder)value; });
-        AddCheck("ScanStartMenu", "JPEG", Startup.ScanStartMenu, delegate(bool value) { Startup.ScanStartMenu = value; });
-        AddCheck("ScanDesktop", "PNG", Startup.ScanDesktop, delegate(bool value) { Startup.ScanDesktop = value; });
-        AddCheck("ScanRecycleBin", "BMP", Startup.ScanRecycleBin, delegate(bool value) { Startup.ScanRecycleBin = value; });
-        AddCheck("ScanDownloads", "GIF", Startup.ScanDownloads, delegate(bool value) { Startup.ScanDownloads = value; });
+        AddCheck("ShowJpeg", "JPEG", Startup.ShowJpeg, delegate(bool value) { Startup.ShowJpeg = value; });
+        AddCheck("ShowPng", "PNG", Startup.ShowPng, delegate(bool value) { Startup.ShowPng = value; });
+        AddCheck("ShowBmp", "BMP", Startup.ShowBmp, delegate(bool value) { Startup.ShowBmp = value; });
+        AddCheck("ShowGif", "GIF", Startup.ShowGif, delegate(bool value) { Startup.ShowGif = value; });
         AddCheck("KeepHistory", "Remember the list", Startup.KeepHistory, delegate(bool value) { Startup.KeepHistory = value; });
 
         AddPage("Colors");
@@ -171,9 +171,9 @@ public sealed class InfoWindow : Form
             Startup.AccentColor = color;
             Startup.UseCustomAccent = true;
         });
-        AddCheck("CompactRows", "Frame in the accent color", Startup.CompactRows, delegate(bool value)
+        AddCheck("AccentFrame", "Frame in the accent color", Startup.AccentFrame, delegate(bool value)
         {
-            Startup.CompactRows = value;
+            Startup.AccentFrame = value;
             viewer.ApplyIcons();
         });
         AddButton("ResetColors", "Default colors", delegate
@@ -183,33 +183,33 @@ public sealed class InfoWindow : Form
         });
 
         AddPage("Trash");
-        AddCheck("ShowStatusBar", "Use the trash folder instead of the recycle bin", Startup.ShowStatusBar, delegate(bool value) { Startup.ShowStatusBar = value; });
+        AddCheck("UseTrashFolder", "Use the trash folder instead of the recycle bin", Startup.UseTrashFolder, delegate(bool value) { Startup.UseTrashFolder = value; });
         trashLabel = new Label();
         trashLabel.AutoSize = true;
-        trashLabel.Text = Startup.LastPath;
+        trashLabel.Text = Startup.TrashFolder;
         page.Controls.Add(trashLabel);
         AddButton("ChooseTrash", "Choose the trash folder", delegate
         {
             if (trashDialog.ShowDialog(this) == DialogResult.OK)
             {
-                trashLabel.Text = Startup.LastPath = trashDialog.SelectedPath;
-                Startup.SaveLastPath();
+                trashLabel.Text = Startup.TrashFolder = trashDialog.SelectedPath;
+                Startup.SaveTrashFolder();
             }
         });
         AddButton("DefaultTrash", "Default trash folder", delegate
         {
-            Startup.DeleteLastPath();
-            trashLabel.Text = Startup.LastPath = Startup.DefaultLastPath;
+            Startup.DeleteTrashFolderFile();
+            trashLabel.Text = Startup.TrashFolder = Startup.DefaultTrashFolder;
         });
 
         AddPage("Windows");
         AddCheck("FileTypes", "Open the chosen image types with " + Application.ProductName, IsRegistered(), delegate(bool value)
         {
-            foreach (string extension in Startup.GetSelectedFolders())
+            foreach (string extension in Startup.GetSelectedExtensions())
             {
                 if (value)
                 {
-                    Startup.HasContextMenuEntry(extension);
+                    Startup.RegisterFileType(extension);
                 }
                 else
                 {
@@ -265,7 +265,7 @@ public sealed class InfoWindow : Form
 
     private static bool IsRegistered()
     {
-        System.Collections.Generic.List<string> extensions = Startup.GetSelectedFolders();
+        System.Collections.Generic.List<string> extensions = Startup.GetSelectedExtensions();
         foreach (string extension in extensions)
         {
             if (!FileAssociationRegistry.IsRegistered(extension, false))

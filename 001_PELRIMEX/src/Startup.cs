@@ -103,8 +103,8 @@ internal sealed class Startup
 				}
 			}
 			CacheFolder = DataFolder + ResourceStrings.ResolveString(53105434) + Separator;
-			LastPath = DefaultLastPath = DataFolder + ResourceStrings.ResolveString(53100861);
-			LastPathFile = SettingsFolder + ResourceStrings.ResolveString(53105454);
+			TrashFolder = DefaultTrashFolder = DataFolder + ResourceStrings.ResolveString(53100861);
+			TrashFolderFile = SettingsFolder + ResourceStrings.ResolveString(53105454);
 			UpdateStampPath = SettingsFolder + ResourceStrings.ResolveString(53105470);
 			CheckForUpdates(false);
 			InitializeColors();
@@ -145,27 +145,27 @@ internal sealed class Startup
 		}
 	}
 
-	public static List<string> GetSelectedFolders()
+	public static List<string> GetSelectedExtensions()
 	{
-		var folders = new List<string>();
-		if (ScanStartMenu)
+		var extensions = new List<string>();
+		if (ShowJpeg)
 		{
-			folders.Add(ResourceStrings.ResolveString(53103736));
-			folders.Add(ResourceStrings.ResolveString(53103629));
+			extensions.Add(ResourceStrings.ResolveString(53103736));
+			extensions.Add(ResourceStrings.ResolveString(53103629));
 		}
-		if (ScanDesktop)
+		if (ShowPng)
 		{
-			folders.Add(ResourceStrings.ResolveString(53103617));
+			extensions.Add(ResourceStrings.ResolveString(53103617));
 		}
-		if (ScanRecycleBin)
+		if (ShowBmp)
 		{
-			folders.Add(ResourceStrings.ResolveString(53103642));
+			extensions.Add(ResourceStrings.ResolveString(53103642));
 		}
-		if (ScanDownloads)
+		if (ShowGif)
 		{
-			folders.Add(ResourceStrings.ResolveString(53103663));
+			extensions.Add(ResourceStrings.ResolveString(53103663));
 		}
-		return folders;
+		return extensions;
 	}
 
 	public static bool IsDefaultAccent()
@@ -431,7 +431,7 @@ internal sealed class Startup
 		return false;
 	}
 
-	public static bool HasContextMenuEntry(string extension)
+	public static bool RegisterFileType(string extension)
 	{
 		string name = extension.Substring(1);
 		string iconPath = CacheFolder + name + ResourceStrings.ResolveString(53105641);
@@ -525,16 +525,16 @@ internal sealed class Startup
 		}
 	}
 
-	static void LoadLastPath()
+	static void LoadTrashFolder()
 	{
 		try
 		{
-			if (File.Exists(LastPathFile))
+			if (File.Exists(TrashFolderFile))
 			{
-				BinaryReader reader = new BinaryReader(new FileStream(LastPathFile, FileMode.Open, FileAccess.Read, FileShare.None));
+				BinaryReader reader = new BinaryReader(new FileStream(TrashFolderFile, FileMode.Open, FileAccess.Read, FileShare.None));
 				using (reader)
 				{
-					LastPath = Encoding.Unicode.GetString(reader.ReadBytes(reader.ReadInt16()));
+					TrashFolder = Encoding.Unicode.GetString(reader.ReadBytes(reader.ReadInt16()));
 				}
 			}
 		}
@@ -544,16 +544,16 @@ internal sealed class Startup
 		}
 	}
 
-	public static void SaveLastPath()
+	public static void SaveTrashFolder()
 	{
-		if (LastPath != DefaultLastPath)
+		if (TrashFolder != DefaultTrashFolder)
 		{
 			try
 			{
-				BinaryWriter writer = new BinaryWriter(new FileStream(LastPathFile, FileMode.Create, FileAccess.Write, FileShare.None));
+				BinaryWriter writer = new BinaryWriter(new FileStream(TrashFolderFile, FileMode.Create, FileAccess.Write, FileShare.None));
 				using (writer)
 				{
-					byte[] bytes = Encoding.Unicode.GetBytes(LastPath);
+					byte[] bytes = Encoding.Unicode.GetBytes(TrashFolder);
 					writer.Write(Convert.ToInt16(bytes.Length));
 					writer.Write(bytes);
 				}
@@ -592,11 +592,11 @@ internal sealed class Startup
 		}
 	}
 
-	public static void DeleteLastPath()
+	public static void DeleteTrashFolderFile()
 	{
 		try
 		{
-			File.Delete(LastPathFile);
+			File.Delete(TrashFolderFile);
 		}
 		catch (Exception ex)
 		{
@@ -623,39 +623,39 @@ internal sealed class Startup
 							WindowSize = new Size(reader.ReadUInt16(), reader.ReadUInt16());
 							ViewMode = (ColorMode)reader.ReadByte();
 							FontSize = reader.ReadSByte();
-							Padding = reader.ReadByte();
-							Margin = reader.ReadByte();
-							Spacing = reader.ReadByte();
-							IndentLevel = reader.ReadByte();
+							ToolbarIconSize = reader.ReadByte();
+							ToolbarDisplayStyle = reader.ReadByte();
+							ToolbarPosition = reader.ReadByte();
+							ToolbarTextRelation = reader.ReadByte();
 							SortMode = (SortOrder)reader.ReadByte();
 							Opacity = reader.ReadByte();
-							StartMode = (DockSide)reader.ReadByte();
-							ItemLimit = reader.ReadUInt16();
+							PinSide = (DockSide)reader.ReadByte();
+							SlideshowInterval = reader.ReadUInt16();
 							System.Collections.BitArray flags = new System.Collections.BitArray(reader.ReadBytes(4));
-							SingleClick = flags[0];
-							SortFolders = flags[1];
-							ShowHiddenFiles = flags[2];
-							ShowThumbnails = flags[3];
-							ShowExtensions = flags[4];
+							ShowBorder = flags[0];
+							ShowTitleBar = flags[1];
+							StartFullscreen = flags[2];
+							StartMaximized = flags[3];
+							ShowInTaskbar = flags[4];
 							KeepHistory = flags[5];
-							ShowToolbar = flags[6];
-							ShowStatusBar = flags[7];
-							UseDarkTheme = flags[8];
-							ShowHeaders = flags[9];
-							AutoRefresh = flags[10];
-							CompactRows = flags[11];
+							AutoHideToolbar = flags[6];
+							UseTrashFolder = flags[7];
+							StartPlaying = flags[8];
+							StartShuffled = flags[9];
+							HideIdleCursor = flags[10];
+							AccentFrame = flags[11];
 							UseCustomAccent = flags[12];
-							AlwaysOnTop = flags[13];
-							ConfirmDelete = flags[14];
-							ScanStartMenu = flags[16];
-							ScanDesktop = flags[17];
-							ScanRecycleBin = flags[18];
-							ScanDownloads = flags[19];
-							EnableNotifications = flags[20];
-							FlatStyle = flags[21];
-							ExpandTree = flags[22];
-							ShowPreview = flags[23];
-							RememberWindow = flags[24];
+							AutoRotate = flags[13];
+							SnapToEdges = flags[14];
+							ShowJpeg = flags[16];
+							ShowPng = flags[17];
+							ShowBmp = flags[18];
+							ShowGif = flags[19];
+							ShowOpenButton = flags[20];
+							ShowFolderButtons = flags[21];
+							ShowShuffleButton = flags[22];
+							ShowZoomButton = flags[23];
+							ShowDeleteButton = flags[24];
 							BackColor = Color.FromArgb(reader.ReadByte(), reader.ReadByte(), reader.ReadByte());
 							HeaderColor = Color.FromArgb(reader.ReadByte(), reader.ReadByte(), reader.ReadByte());
 							if (UseCustomAccent)
@@ -684,43 +684,43 @@ internal sealed class Startup
 								{
 									FontSize = 8;
 								}
-								Padding = legacyReader.ReadByte();
-								Margin = legacyReader.ReadByte();
-								Spacing = legacyReader.ReadByte();
-								IndentLevel = legacyReader.ReadByte();
+								ToolbarIconSize = legacyReader.ReadByte();
+								ToolbarDisplayStyle = legacyReader.ReadByte();
+								ToolbarPosition = legacyReader.ReadByte();
+								ToolbarTextRelation = legacyReader.ReadByte();
 								SortMode = (SortOrder)legacyReader.ReadByte();
 								Opacity = legacyReader.ReadByte();
-								StartMode = (DockSide)legacyReader.ReadByte();
-								ItemLimit = legacyReader.ReadUInt16();
+								PinSide = (DockSide)legacyReader.ReadByte();
+								SlideshowInterval = legacyReader.ReadUInt16();
 								AccentColor = Color.FromArgb(legacyReader.ReadInt32());
 								if (AccentColor.Name != ResourceStrings.ResolveString(53105608) && AccentColor.Name != ResourceStrings.ResolveString(53105626))
 								{
 									UseCustomAccent = true;
 								}
 								System.Collections.BitArray flags = new System.Collections.BitArray(legacyReader.ReadBytes(3));
-								SingleClick = flags[0];
-								SortFolders = flags[1];
-								ShowHiddenFiles = flags[2];
-								ShowThumbnails = flags[3];
-								ShowExtensions = flags[4];
+								ShowBorder = flags[0];
+								ShowTitleBar = flags[1];
+								StartFullscreen = flags[2];
+								StartMaximized = flags[3];
+								ShowInTaskbar = flags[4];
 								KeepHistory = flags[5];
-								ShowToolbar = flags[6];
-								ShowStatusBar = flags[7];
-								UseDarkTheme = flags[8];
-								ShowHeaders = flags[9];
-								AutoRefresh = flags[10];
-								CompactRows = flags[11];
-								AlwaysOnTop = flags[12];
+								AutoHideToolbar = flags[6];
+								UseTrashFolder = flags[7];
+								StartPlaying = flags[8];
+								StartShuffled = flags[9];
+								HideIdleCursor = flags[10];
+								AccentFrame = flags[11];
+								AutoRotate = flags[12];
 								System.Collections.BitArray scanFlags = new System.Collections.BitArray(legacyReader.ReadBytes(2));
-								ScanStartMenu = scanFlags[0];
-								ScanDesktop = scanFlags[1];
-								ScanRecycleBin = scanFlags[2];
-								ScanDownloads = scanFlags[3];
+								ShowJpeg = scanFlags[0];
+								ShowPng = scanFlags[1];
+								ShowBmp = scanFlags[2];
+								ShowGif = scanFlags[3];
 								System.Collections.BitArray extraFlags = new System.Collections.BitArray(legacyReader.ReadBytes(1));
-								EnableNotifications = extraFlags[0];
-								FlatStyle = extraFlags[1];
-								ShowPreview = extraFlags[2];
-								RememberWindow = extraFlags[3];
+								ShowOpenButton = extraFlags[0];
+								ShowFolderButtons = extraFlags[1];
+								ShowZoomButton = extraFlags[2];
+								ShowDeleteButton = extraFlags[3];
 							}
 						}
 					}
@@ -730,7 +730,7 @@ internal sealed class Startup
 					MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 				LoadHistory();
-				LoadLastPath();
+				LoadTrashFolder();
 				LoadLangFile();
 				return;
 			}
@@ -755,41 +755,41 @@ internal sealed class Startup
 				writer.Write(Convert.ToUInt16(WindowSize.Height));
 				writer.Write(Convert.ToByte(ViewMode));
 				writer.Write(FontSize);
-				writer.Write(Padding);
-				writer.Write(Margin);
-				writer.Write(Spacing);
-				writer.Write(IndentLevel);
+				writer.Write(ToolbarIconSize);
+				writer.Write(ToolbarDisplayStyle);
+				writer.Write(ToolbarPosition);
+				writer.Write(ToolbarTextRelation);
 				writer.Write(Convert.ToByte(SortMode));
 				writer.Write(Opacity);
-				writer.Write(Convert.ToByte(StartMode));
-				writer.Write(ItemLimit);
+				writer.Write(Convert.ToByte(PinSide));
+				writer.Write(SlideshowInterval);
 				System.Collections.BitArray flags = new System.Collections.BitArray(new bool[]
 				{
-					SingleClick,
-					SortFolders,
-					ShowHiddenFiles,
-					ShowThumbnails,
-					ShowExtensions,
+					ShowBorder,
+					ShowTitleBar,
+					StartFullscreen,
+					StartMaximized,
+					ShowInTaskbar,
 					KeepHistory,
-					ShowToolbar,
-					ShowStatusBar,
-					UseDarkTheme,
-					ShowHeaders,
-					AutoRefresh,
-					CompactRows,
+					AutoHideToolbar,
+					UseTrashFolder,
+					StartPlaying,
+					StartShuffled,
+					HideIdleCursor,
+					AccentFrame,
 					UseCustomAccent,
-					AlwaysOnTop,
-					ConfirmDelete,
+					AutoRotate,
+					SnapToEdges,
 					false,
-					ScanStartMenu,
-					ScanDesktop,
-					ScanRecycleBin,
-					ScanDownloads,
-					EnableNotifications,
-					FlatStyle,
-					ExpandTree,
-					ShowPreview,
-					RememberWindow,
+					ShowJpeg,
+					ShowPng,
+					ShowBmp,
+					ShowGif,
+					ShowOpenButton,
+					ShowFolderButtons,
+					ShowShuffleButton,
+					ShowZoomButton,
+					ShowDeleteButton,
 					false,
 					false,
 					false,
@@ -838,69 +838,69 @@ internal sealed class Startup
 
 	public static Size WindowSize = new Size(700, 450);
 
-	public static bool ShowHiddenFiles = false;
+	public static bool StartFullscreen = false;
 
-	public static bool ShowExtensions = true;
+	public static bool ShowInTaskbar = true;
 
-	public static bool ConfirmDelete = true;
+	public static bool SnapToEdges = true;
 
 	public static bool KeepHistory = false;
 
-	public static bool ShowThumbnails = false;
+	public static bool StartMaximized = false;
 
-	public static bool SortFolders = true;
+	public static bool ShowTitleBar = true;
 
-	public static bool SingleClick = true;
+	public static bool ShowBorder = true;
 
-	public static bool AlwaysOnTop = true;
+	public static bool AutoRotate = true;
 
-	public static bool ShowStatusBar = false;
+	public static bool UseTrashFolder = false;
 
-	public static bool ShowToolbar = false;
+	public static bool AutoHideToolbar = false;
 
-	public static bool ScanStartMenu = true;
+	public static bool ShowJpeg = true;
 
-	public static bool ScanDesktop = true;
+	public static bool ShowPng = true;
 
-	public static bool ScanRecycleBin = true;
+	public static bool ShowBmp = true;
 
-	public static bool ScanDownloads = true;
+	public static bool ShowGif = true;
 
-	public static bool UseDarkTheme = false;
+	public static bool StartPlaying = false;
 
-	public static bool ShowHeaders = false;
+	public static bool StartShuffled = false;
 
-	public static bool AutoRefresh = true;
+	public static bool HideIdleCursor = true;
 
-	public static bool CompactRows = false;
+	public static bool AccentFrame = false;
 
 	public static bool UseCustomAccent = false;
 
-	public static bool EnableNotifications = true;
+	public static bool ShowOpenButton = true;
 
-	public static bool FlatStyle = false;
+	public static bool ShowFolderButtons = false;
 
-	public static bool ExpandTree = true;
+	public static bool ShowShuffleButton = true;
 
-	public static bool ShowPreview = false;
+	public static bool ShowZoomButton = false;
 
-	public static bool RememberWindow = true;
+	public static bool ShowDeleteButton = true;
 
-	public static byte Padding = 32;
+	public static byte ToolbarIconSize = 32;
 
-	public static byte Margin = 0;
+	public static byte ToolbarDisplayStyle = 0;
 
-	public static byte Spacing = 0;
+	public static byte ToolbarPosition = 0;
 
-	public static byte IndentLevel = 0;
+	public static byte ToolbarTextRelation = 0;
 
 	public static byte Opacity = 100;
 
 	public static sbyte FontSize = 9;
 
-	public static DockSide StartMode = DockSide.None;
+	public static DockSide PinSide = DockSide.None;
 
-	public static ushort ItemLimit = 20;
+	public static ushort SlideshowInterval = 20;
 
 	public static string DataFolder;
 
@@ -912,9 +912,9 @@ internal sealed class Startup
 
 	public static string Separator = Path.DirectorySeparatorChar.ToString();
 
-	public static string DefaultLastPath;
+	public static string DefaultTrashFolder;
 
-	public static string LastPathFile;
+	public static string TrashFolderFile;
 
 	public static string SendToShortcutPath;
 
@@ -950,13 +950,13 @@ internal sealed class Startup
 
 	public static int ArgCount = CommandArgs.Length;
 
-	public static string LastPath;
+	public static string TrashFolder;
 
 	public static string LangFile = string.Empty;
 
 	static string LangFileName = "Language.dat";
 
-	public static InfoWindow TrayIcon;
+	public static InfoWindow SettingsWindow;
 
 	public static bool UsingLegacyFolder = false;
 }
