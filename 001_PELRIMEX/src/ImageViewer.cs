@@ -150,7 +150,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		this.ShowInTaskbar = Startup.ShowInTaskbar;
 		zoomItem.Text = Decimal.Zero.ToString(ResourceStrings.ResolveString(53108179)) + ResourceStrings.ResolveString(53108197);
 		CreateBlankIcon();
-		this.checkImage = PadIcon(Resources2.Image10());
+		this.checkImage = PadIcon(Resources2.OkIcon());
 		intervalTextBox.Text = Startup.SlideshowInterval.ToString();
 		if (Startup.ViewMode == ColorMode.Grayscale)
 		{
@@ -901,76 +901,76 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		{
 			if (size != 32)
 			{
-				openItem.Image = ImageTools.ResizeBitmap(Resources2.Image06(), size, size);
+				openItem.Image = ImageTools.ResizeBitmap(Resources2.LoadIcon(), size, size);
 				if (slideshowTimer.Enabled)
 				{
-					slideshowItem.Image = ImageTools.ResizeBitmap(Resources2.Image11(), size, size);
+					slideshowItem.Image = ImageTools.ResizeBitmap(Resources2.PauseIcon(), size, size);
 				}
 				else
 				{
-					slideshowItem.Image = ImageTools.ResizeBitmap(Resources2.Image16(), size, size);
+					slideshowItem.Image = ImageTools.ResizeBitmap(Resources2.PlayIcon(), size, size);
 				}
 
-				folderStartItem.Image = ImageTools.ResizeBitmap(Resources2.Image05(), size, size);
-				previousItem.Image = ImageTools.ResizeBitmap(Resources2.Image08(), size, size);
-				nextItem.Image = ImageTools.ResizeBitmap(Resources2.Image08(), size, size);
-				folderEndItem.Image = ImageTools.ResizeBitmap(Resources2.Image05(), size, size);
+				folderStartItem.Image = ImageTools.ResizeBitmap(Resources2.LastIcon(), size, size);
+				previousItem.Image = ImageTools.ResizeBitmap(Resources2.NextIcon(), size, size);
+				nextItem.Image = ImageTools.ResizeBitmap(Resources2.NextIcon(), size, size);
+				folderEndItem.Image = ImageTools.ResizeBitmap(Resources2.LastIcon(), size, size);
 				if (shuffle)
 				{
-					shuffleItem.Image = ImageTools.ResizeBitmap(Resources2.Image19(), size, size);
+					shuffleItem.Image = ImageTools.ResizeBitmap(Resources2.ShuffleIcon(), size, size);
 				}
 				else
 				{
-					shuffleItem.Image = ImageTools.ResizeBitmap(Resources2.Image09(), size, size);
+					shuffleItem.Image = ImageTools.ResizeBitmap(Resources2.NormalIcon(), size, size);
 				}
 
-				zoomItem.Image = ImageTools.ResizeBitmap(Resources2.Image23(), size, size);
-				deleteItem.Image = ImageTools.ResizeBitmap(Resources2.Image22(), size, size);
+				zoomItem.Image = ImageTools.ResizeBitmap(Resources2.ZoomIcon(), size, size);
+				deleteItem.Image = ImageTools.ResizeBitmap(Resources2.TrashIcon(), size, size);
 			}
 			else
 			{
-				openItem.Image = Resources2.Image06();
+				openItem.Image = Resources2.LoadIcon();
 				if (slideshowTimer.Enabled)
 				{
-					slideshowItem.Image = Resources2.Image11();
+					slideshowItem.Image = Resources2.PauseIcon();
 				}
 				else
 				{
-					slideshowItem.Image = Resources2.Image16();
+					slideshowItem.Image = Resources2.PlayIcon();
 				}
 
-				folderStartItem.Image = Resources2.Image05();
-				previousItem.Image = Resources2.Image08();
-				nextItem.Image = Resources2.Image08();
-				folderEndItem.Image = Resources2.Image05();
+				folderStartItem.Image = Resources2.LastIcon();
+				previousItem.Image = Resources2.NextIcon();
+				nextItem.Image = Resources2.NextIcon();
+				folderEndItem.Image = Resources2.LastIcon();
 				if (shuffle)
 				{
-					shuffleItem.Image = Resources2.Image19();
+					shuffleItem.Image = Resources2.ShuffleIcon();
 				}
 				else
 				{
-					shuffleItem.Image = Resources2.Image09();
+					shuffleItem.Image = Resources2.NormalIcon();
 				}
 
-				zoomItem.Image = Resources2.Image23();
-				deleteItem.Image = Resources2.Image22();
+				zoomItem.Image = Resources2.ZoomIcon();
+				deleteItem.Image = Resources2.TrashIcon();
 			}
 
 			if (iconSize == 32)
 			{
-				menuItem.Image = Resources2.Image07();
-				hideMenuItem.Image = Resources2.Image17();
+				menuItem.Image = Resources2.MenuIcon();
+				hideMenuItem.Image = Resources2.QuitIcon();
 			}
 			else
 			{
-				menuItem.Image = ImageTools.ResizeBitmap(Resources2.Image07(), iconSize, iconSize);
-				hideMenuItem.Image = ImageTools.ResizeBitmap(Resources2.Image17(), iconSize, iconSize);
+				menuItem.Image = ImageTools.ResizeBitmap(Resources2.MenuIcon(), iconSize, iconSize);
+				hideMenuItem.Image = ImageTools.ResizeBitmap(Resources2.QuitIcon(), iconSize, iconSize);
 			}
 
-			zoomInItem.Image = this.PadIcon(Resources2.Image24());
-			zoomOutItem.Image = this.PadIcon(Resources2.Image25());
-			infoItem.Image = this.PadIcon(Resources2.Image18());
-			this.checkImage = this.PadIcon(Resources2.Image10());
+			zoomInItem.Image = this.PadIcon(Resources2.ZoomInIcon());
+			zoomOutItem.Image = this.PadIcon(Resources2.ZoomOutIcon());
+			infoItem.Image = this.PadIcon(Resources2.SettingsIcon());
+			this.checkImage = this.PadIcon(Resources2.OkIcon());
 			if (Startup.AccentFrame)
 			{
 				this.BackColor = Startup.DefaultAccentColor;
@@ -984,76 +984,76 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		{
 			if (size != 32)
 			{
-				openItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image06(), size, size), Startup.AccentColor, false, false, true);
+				openItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.LoadIcon(), size, size), Startup.AccentColor, false, false, true);
 				if (slideshowTimer.Enabled)
 				{
-					slideshowItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image11(), size, size), Startup.AccentColor, false, false, true);
+					slideshowItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.PauseIcon(), size, size), Startup.AccentColor, false, false, true);
 				}
 				else
 				{
-					slideshowItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image16(), size, size), Startup.AccentColor, false, false, true);
+					slideshowItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.PlayIcon(), size, size), Startup.AccentColor, false, false, true);
 				}
 
-				folderStartItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image05(), size, size), Startup.AccentColor, false, false, true);
-				previousItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image08(), size, size), Startup.AccentColor, false, false, true);
-				nextItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image08(), size, size), Startup.AccentColor, false, false, true);
-				folderEndItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image05(), size, size), Startup.AccentColor, false, false, true);
+				folderStartItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.LastIcon(), size, size), Startup.AccentColor, false, false, true);
+				previousItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.NextIcon(), size, size), Startup.AccentColor, false, false, true);
+				nextItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.NextIcon(), size, size), Startup.AccentColor, false, false, true);
+				folderEndItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.LastIcon(), size, size), Startup.AccentColor, false, false, true);
 				if (shuffle)
 				{
-					shuffleItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image19(), size, size), Startup.AccentColor, false, false, true);
+					shuffleItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.ShuffleIcon(), size, size), Startup.AccentColor, false, false, true);
 				}
 				else
 				{
-					shuffleItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image09(), size, size), Startup.AccentColor, true, false, true);
+					shuffleItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.NormalIcon(), size, size), Startup.AccentColor, true, false, true);
 				}
 
-				zoomItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image23(), size, size), Startup.AccentColor, false, false, true);
-				deleteItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image22(), size, size), Startup.AccentColor, false, false, true);
+				zoomItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.ZoomIcon(), size, size), Startup.AccentColor, false, false, true);
+				deleteItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.TrashIcon(), size, size), Startup.AccentColor, false, false, true);
 			}
 			else
 			{
-				openItem.Image = ImageTools.Colorize(Resources2.Image06(), Startup.AccentColor, false, false, true);
+				openItem.Image = ImageTools.Colorize(Resources2.LoadIcon(), Startup.AccentColor, false, false, true);
 				if (slideshowTimer.Enabled)
 				{
-					slideshowItem.Image = ImageTools.Colorize(Resources2.Image11(), Startup.AccentColor, false, false, true);
+					slideshowItem.Image = ImageTools.Colorize(Resources2.PauseIcon(), Startup.AccentColor, false, false, true);
 				}
 				else
 				{
-					slideshowItem.Image = ImageTools.Colorize(Resources2.Image16(), Startup.AccentColor, false, false, true);
+					slideshowItem.Image = ImageTools.Colorize(Resources2.PlayIcon(), Startup.AccentColor, false, false, true);
 				}
 
-				folderStartItem.Image = ImageTools.Colorize(Resources2.Image05(), Startup.AccentColor, false, false, true);
-				previousItem.Image = ImageTools.Colorize(Resources2.Image08(), Startup.AccentColor, false, false, true);
-				nextItem.Image = ImageTools.Colorize(Resources2.Image08(), Startup.AccentColor, false, false, true);
-				folderEndItem.Image = ImageTools.Colorize(Resources2.Image05(), Startup.AccentColor, false, false, true);
+				folderStartItem.Image = ImageTools.Colorize(Resources2.LastIcon(), Startup.AccentColor, false, false, true);
+				previousItem.Image = ImageTools.Colorize(Resources2.NextIcon(), Startup.AccentColor, false, false, true);
+				nextItem.Image = ImageTools.Colorize(Resources2.NextIcon(), Startup.AccentColor, false, false, true);
+				folderEndItem.Image = ImageTools.Colorize(Resources2.LastIcon(), Startup.AccentColor, false, false, true);
 				if (shuffle)
 				{
-					shuffleItem.Image = ImageTools.Colorize(Resources2.Image19(), Startup.AccentColor, false, false, true);
+					shuffleItem.Image = ImageTools.Colorize(Resources2.ShuffleIcon(), Startup.AccentColor, false, false, true);
 				}
 				else
 				{
-					shuffleItem.Image = ImageTools.Colorize(Resources2.Image09(), Startup.AccentColor, true, false, true);
+					shuffleItem.Image = ImageTools.Colorize(Resources2.NormalIcon(), Startup.AccentColor, true, false, true);
 				}
 
-				zoomItem.Image = ImageTools.Colorize(Resources2.Image23(), Startup.AccentColor, false, false, true);
-				deleteItem.Image = ImageTools.Colorize(Resources2.Image22(), Startup.AccentColor, false, false, true);
+				zoomItem.Image = ImageTools.Colorize(Resources2.ZoomIcon(), Startup.AccentColor, false, false, true);
+				deleteItem.Image = ImageTools.Colorize(Resources2.TrashIcon(), Startup.AccentColor, false, false, true);
 			}
 
 			if (iconSize == 32)
 			{
-				menuItem.Image = ImageTools.Colorize(Resources2.Image07(), Startup.AccentColor, false, false, true);
-				hideMenuItem.Image = ImageTools.Colorize(Resources2.Image17(), Startup.AccentColor, false, false, true);
+				menuItem.Image = ImageTools.Colorize(Resources2.MenuIcon(), Startup.AccentColor, false, false, true);
+				hideMenuItem.Image = ImageTools.Colorize(Resources2.QuitIcon(), Startup.AccentColor, false, false, true);
 			}
 			else
 			{
-				menuItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image07(), iconSize, iconSize), Startup.AccentColor, false, false, true);
-				hideMenuItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image17(), iconSize, iconSize), Startup.AccentColor, false, false, true);
+				menuItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.MenuIcon(), iconSize, iconSize), Startup.AccentColor, false, false, true);
+				hideMenuItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.QuitIcon(), iconSize, iconSize), Startup.AccentColor, false, false, true);
 			}
 
-			zoomInItem.Image = this.PadIcon(ImageTools.Colorize(Resources2.Image24(), Startup.AccentColor, false, false, true));
-			zoomOutItem.Image = this.PadIcon(ImageTools.Colorize(Resources2.Image25(), Startup.AccentColor, false, false, true));
-			infoItem.Image = this.PadIcon(ImageTools.Colorize(Resources2.Image18(), Startup.AccentColor, false, false, true));
-			this.checkImage = this.PadIcon(ImageTools.Colorize(Resources2.Image10(), Startup.AccentColor, false, false, true));
+			zoomInItem.Image = this.PadIcon(ImageTools.Colorize(Resources2.ZoomInIcon(), Startup.AccentColor, false, false, true));
+			zoomOutItem.Image = this.PadIcon(ImageTools.Colorize(Resources2.ZoomOutIcon(), Startup.AccentColor, false, false, true));
+			infoItem.Image = this.PadIcon(ImageTools.Colorize(Resources2.SettingsIcon(), Startup.AccentColor, false, false, true));
+			this.checkImage = this.PadIcon(ImageTools.Colorize(Resources2.OkIcon(), Startup.AccentColor, false, false, true));
 			if (Startup.AccentFrame)
 			{
 				this.BackColor = Startup.AccentColor;
@@ -1066,11 +1066,11 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 		folderStartItem.Image.RotateFlip(RotateFlipType.RotateNoneFlipX);
 		previousItem.Image.RotateFlip(RotateFlipType.RotateNoneFlipX);
-		centerItem.Image = this.PadIcon(Resources2.Image01());
-		tileItem.Image = this.PadIcon(Resources2.Image21());
-		stretchItem.Image = this.PadIcon(Resources2.Image20());
-		fitItem.Image = this.PadIcon(Resources2.Image04());
-		fillItem.Image = this.PadIcon(Resources2.Image03());
+		centerItem.Image = this.PadIcon(Resources2.CenterIcon());
+		tileItem.Image = this.PadIcon(Resources2.TileIcon());
+		stretchItem.Image = this.PadIcon(Resources2.StretchIcon());
+		fitItem.Image = this.PadIcon(Resources2.FitIcon());
+		fillItem.Image = this.PadIcon(Resources2.FillIcon());
 		for (Int32 i = 0; i < mainMenu.Items.Count - 1; i++)
 		{
 			if (mainMenu.Items[i] is ToolStripMenuItem)
@@ -1887,40 +1887,40 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			{
 				if (slideshowTimer.Enabled)
 				{
-					slideshowItem.Image = ImageTools.ResizeBitmap(Resources2.Image11(), size, size);
+					slideshowItem.Image = ImageTools.ResizeBitmap(Resources2.PauseIcon(), size, size);
 				}
 				else
 				{
-					slideshowItem.Image = ImageTools.ResizeBitmap(Resources2.Image16(), size, size);
+					slideshowItem.Image = ImageTools.ResizeBitmap(Resources2.PlayIcon(), size, size);
 				}
 			}
 			else if (slideshowTimer.Enabled)
 			{
-				slideshowItem.Image = Resources2.Image11();
+				slideshowItem.Image = Resources2.PauseIcon();
 			}
 			else
 			{
-				slideshowItem.Image = Resources2.Image16();
+				slideshowItem.Image = Resources2.PlayIcon();
 			}
 		}
 		else if (size != 32)
 		{
 			if (slideshowTimer.Enabled)
 			{
-				slideshowItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image11(), size, size), Startup.AccentColor, false, false, true);
+				slideshowItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.PauseIcon(), size, size), Startup.AccentColor, false, false, true);
 			}
 			else
 			{
-				slideshowItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image16(), size, size), Startup.AccentColor, false, false, true);
+				slideshowItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.PlayIcon(), size, size), Startup.AccentColor, false, false, true);
 			}
 		}
 		else if (slideshowTimer.Enabled)
 		{
-			slideshowItem.Image = ImageTools.Colorize(Resources2.Image11(), Startup.AccentColor, false, false, true);
+			slideshowItem.Image = ImageTools.Colorize(Resources2.PauseIcon(), Startup.AccentColor, false, false, true);
 		}
 		else
 		{
-			slideshowItem.Image = ImageTools.Colorize(Resources2.Image16(), Startup.AccentColor, false, false, true);
+			slideshowItem.Image = ImageTools.Colorize(Resources2.PlayIcon(), Startup.AccentColor, false, false, true);
 		}
 	}
 
@@ -1946,40 +1946,40 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			{
 				if (shuffle)
 				{
-					shuffleItem.Image = ImageTools.ResizeBitmap(Resources2.Image19(), size, size);
+					shuffleItem.Image = ImageTools.ResizeBitmap(Resources2.ShuffleIcon(), size, size);
 				}
 				else
 				{
-					shuffleItem.Image = ImageTools.ResizeBitmap(Resources2.Image09(), size, size);
+					shuffleItem.Image = ImageTools.ResizeBitmap(Resources2.NormalIcon(), size, size);
 				}
 			}
 			else if (shuffle)
 			{
-				shuffleItem.Image = Resources2.Image19();
+				shuffleItem.Image = Resources2.ShuffleIcon();
 			}
 			else
 			{
-				shuffleItem.Image = Resources2.Image09();
+				shuffleItem.Image = Resources2.NormalIcon();
 			}
 		}
 		else if (size != 32)
 		{
 			if (shuffle)
 			{
-				shuffleItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image19(), size, size), Startup.AccentColor, false, false, true);
+				shuffleItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.ShuffleIcon(), size, size), Startup.AccentColor, false, false, true);
 			}
 			else
 			{
-				shuffleItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.Image09(), size, size), Startup.AccentColor, true, false, true);
+				shuffleItem.Image = ImageTools.Colorize(ImageTools.ResizeBitmap(Resources2.NormalIcon(), size, size), Startup.AccentColor, true, false, true);
 			}
 		}
 		else if (shuffle)
 		{
-			shuffleItem.Image = ImageTools.Colorize(Resources2.Image19(), Startup.AccentColor, false, false, true);
+			shuffleItem.Image = ImageTools.Colorize(Resources2.ShuffleIcon(), Startup.AccentColor, false, false, true);
 		}
 		else
 		{
-			shuffleItem.Image = ImageTools.Colorize(Resources2.Image09(), Startup.AccentColor, true, false, true);
+			shuffleItem.Image = ImageTools.Colorize(Resources2.NormalIcon(), Startup.AccentColor, true, false, true);
 		}
 	}
 
@@ -3012,7 +3012,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		this.shuffleItem.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.shuffleItem.Click += this.ShuffleItemClick;
 		this.zoomItem.DropDown = this.zoomMenu;
-		this.zoomItem.Image = Resources2.Image23();
+		this.zoomItem.Image = Resources2.ZoomIcon();
 		this.zoomItem.ImageScaling = ToolStripItemImageScaling.None;
 		this.zoomItem.Name = ResourceStrings.ResolveString(53107073);
 		this.zoomItem.Size = new Size(44, 36);
@@ -3064,7 +3064,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		this.deleteItem.Click += this.DeleteItemClick;
 		this.deleteItem.MouseEnter += this.DeleteItemMouseEnter;
 		this.hideMenuItem.Alignment = ToolStripItemAlignment.Right;
-		this.hideMenuItem.Image = Resources2.Image17();
+		this.hideMenuItem.Image = Resources2.QuitIcon();
 		this.hideMenuItem.ImageScaling = ToolStripItemImageScaling.None;
 		this.hideMenuItem.Name = ResourceStrings.ResolveString(53106895);
 		this.hideMenuItem.Size = new Size(44, 36);
@@ -3073,7 +3073,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		this.hideMenuItem.Click += this.HideMenuItemClick;
 		this.menuItem.Alignment = ToolStripItemAlignment.Right;
 		this.menuItem.DropDown = this.mainMenu;
-		this.menuItem.Image = Resources2.Image07();
+		this.menuItem.Image = Resources2.MenuIcon();
 		this.menuItem.ImageScaling = ToolStripItemImageScaling.None;
 		this.menuItem.Name = ResourceStrings.ResolveString(53106897);
 		this.menuItem.Size = new Size(44, 36);

@@ -36,127 +36,127 @@ internal sealed class Resources2
 		return (System.Drawing.Icon)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105225), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image01()
+	internal static System.Drawing.Bitmap CenterIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105246), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image02()
+	internal static System.Drawing.Bitmap DonateIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105262), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image03()
+	internal static System.Drawing.Bitmap FillIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105278), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image04()
+	internal static System.Drawing.Bitmap FitIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105164), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image05()
+	internal static System.Drawing.Bitmap LastIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105155), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image06()
+	internal static System.Drawing.Bitmap LoadIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105169), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image07()
+	internal static System.Drawing.Bitmap MenuIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105191), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image08()
+	internal static System.Drawing.Bitmap NextIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105205), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image09()
+	internal static System.Drawing.Bitmap NormalIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105355), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image10()
+	internal static System.Drawing.Bitmap OkIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105369), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image11()
+	internal static System.Drawing.Bitmap PauseIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105389), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image12()
+	internal static System.Drawing.Bitmap PinDownIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105378), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image13()
+	internal static System.Drawing.Bitmap PinNoneIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105293), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image14()
+	internal static System.Drawing.Bitmap PinRightIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105308), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image15()
+	internal static System.Drawing.Bitmap PinUpIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105326), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image16()
+	internal static System.Drawing.Bitmap PlayIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105343), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image17()
+	internal static System.Drawing.Bitmap QuitIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53104973), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image18()
+	internal static System.Drawing.Bitmap SettingsIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53104963), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image19()
+	internal static System.Drawing.Bitmap ShuffleIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53104982), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image20()
+	internal static System.Drawing.Bitmap StretchIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53104999), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image21()
+	internal static System.Drawing.Bitmap TileIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53105014), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image22()
+	internal static System.Drawing.Bitmap TrashIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53104900), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image23()
+	internal static System.Drawing.Bitmap ZoomIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53104917), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image24()
+	internal static System.Drawing.Bitmap ZoomInIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53104939), Resources2.resourceCulture);
 	}
 
-	internal static System.Drawing.Bitmap Image25()
+	internal static System.Drawing.Bitmap ZoomOutIcon()
 	{
 		return (System.Drawing.Bitmap)Resources2.GetResourceManager().GetObject(ResourceStrings.ResolveString(53104955), Resources2.resourceCulture);
 	}
