@@ -1,17 +1,18 @@
 using System;
 using System.Runtime.InteropServices;
+using PELRIMEX.API;
 
 public sealed class RecycleBinHelper
 {
     [DllImport("shell32.dll", SetLastError = true)]
-    private static extern int SHQueryRecycleBinW([In][MarshalAs(UnmanagedType.LPTStr)]string pszRootPath, ref RecordHeader pSHQueryRBInfo);
+    private static extern int SHQueryRecycleBinW([In][MarshalAs(UnmanagedType.LPTStr)]string pszRootPath, ref SHQUERYRBINFO pSHQueryRBInfo);
 
     public static bool QueryRecycleBin(string rootPath)
     {
         try
         {
-            RecordHeader info = new RecordHeader();
-            info.Tag = Marshal.SizeOf(info);
+            SHQUERYRBINFO info = new SHQUERYRBINFO();
+            info.cbSize = Marshal.SizeOf(info);
             return SHQueryRecycleBinW(rootPath, ref info) == 0;
         }
         catch
