@@ -2545,7 +2545,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + separator + ResourceStrings.ResolveString(53107921) + separator + ResourceStrings.ResolveString(53107937) + separator + ResourceStrings.ResolveString(53107959) + separator + Path.GetFileNameWithoutExtension(path) + ResourceStrings.ResolveString(53103642);
 	}
 
-	private void SaveAndApplyWallpaper(Image image, WallpaperHelper.TransferAction style) {
+	private void SaveAndApplyWallpaper(Image image, WallpaperHelper.WallpaperStyle style) {
 		String wallpaperPath = GetWallpaperPath(currentFile);
 		try
 		{
@@ -2568,11 +2568,11 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		{
 			if (WindowsVersionDetector.GetWindowsVersion() == WindowsVersionDetector.WindowsVersion.WindowsXP)
 			{
-				SaveAndApplyWallpaper(pictureBox.Image, WallpaperHelper.TransferAction.Center);
+				SaveAndApplyWallpaper(pictureBox.Image, WallpaperHelper.WallpaperStyle.Center);
 			}
 			else
 			{
-				WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.TransferAction.Center);
+				WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.WallpaperStyle.Center);
 			}
 		}
 	}
@@ -2582,11 +2582,11 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		{
 			if (WindowsVersionDetector.GetWindowsVersion() == WindowsVersionDetector.WindowsVersion.WindowsXP)
 			{
-				SaveAndApplyWallpaper(pictureBox.Image, WallpaperHelper.TransferAction.Tile);
+				SaveAndApplyWallpaper(pictureBox.Image, WallpaperHelper.WallpaperStyle.Tile);
 			}
 			else
 			{
-				WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.TransferAction.Tile);
+				WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.WallpaperStyle.Tile);
 			}
 		}
 	}
@@ -2596,11 +2596,11 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		{
 			if (WindowsVersionDetector.GetWindowsVersion() == WindowsVersionDetector.WindowsVersion.WindowsXP)
 			{
-				SaveAndApplyWallpaper(pictureBox.Image, WallpaperHelper.TransferAction.Stretch);
+				SaveAndApplyWallpaper(pictureBox.Image, WallpaperHelper.WallpaperStyle.Stretch);
 			}
 			else
 			{
-				WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.TransferAction.Stretch);
+				WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.WallpaperStyle.Stretch);
 			}
 		}
 	}
@@ -2608,14 +2608,14 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	private void FitItemClick(Object sender, EventArgs e) {
 		if (!String.IsNullOrEmpty(currentFile))
 		{
-			WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.TransferAction.Fit);
+			WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.WallpaperStyle.Fit);
 		}
 	}
 
 	private void FillItemClick(Object sender, EventArgs e) {
 		if (!String.IsNullOrEmpty(currentFile))
 		{
-			WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.TransferAction.Fill);
+			WallpaperHelper.ApplyWallpaperStyle(currentFile, WallpaperHelper.WallpaperStyle.Fill);
 		}
 	}
 

@@ -3,12 +3,12 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-public sealed partial class WallpaperHelper
+public sealed class WallpaperHelper
 {
     [DllImport("user32.dll", CharSet = CharSet.Auto)]
     private static extern int SystemParametersInfo(uint uAction, uint uParam, string lpvParam, uint fuWinIni);
 
-    public static void ApplyWallpaperStyle(string path, WallpaperHelper.TransferAction style)
+    public static void ApplyWallpaperStyle(string path, WallpaperStyle style)
     {
         try
         {
@@ -16,23 +16,23 @@ public sealed partial class WallpaperHelper
             {
                 switch (style)
                 {
-                    case WallpaperHelper.TransferAction.Center:
+                    case WallpaperStyle.Center:
                         registryKey.SetValue("WallpaperStyle", "0");
                         registryKey.SetValue("TileWallpaper", "0");
                         break;
-                    case WallpaperHelper.TransferAction.Tile:
+                    case WallpaperStyle.Tile:
                         registryKey.SetValue("WallpaperStyle", "0");
                         registryKey.SetValue("TileWallpaper", "1");
                         break;
-                    case WallpaperHelper.TransferAction.Stretch:
+                    case WallpaperStyle.Stretch:
                         registryKey.SetValue("WallpaperStyle", "2");
                         registryKey.SetValue("TileWallpaper", "0");
                         break;
-                    case WallpaperHelper.TransferAction.Fit:
+                    case WallpaperStyle.Fit:
                         registryKey.SetValue("WallpaperStyle", "6");
                         registryKey.SetValue("TileWallpaper", "0");
                         break;
-                    case WallpaperHelper.TransferAction.Fill:
+                    case WallpaperStyle.Fill:
                         registryKey.SetValue("WallpaperStyle", "10");
                         registryKey.SetValue("TileWallpaper", "0");
                         break;
@@ -46,7 +46,7 @@ public sealed partial class WallpaperHelper
         }
     }
 
-    public enum TransferAction
+    public enum WallpaperStyle
     {
         Center,
         Tile,
