@@ -8,9 +8,6 @@ public sealed class AssemblyLoader {
 
 	private static Dictionary<string, Assembly> loadedAssemblies;
 
-	public AssemblyLoader() {
-	}
-
 	public static void LoadEmbeddedAssembly(string rsrclib, string temppath) {
 		if (loadedAssemblies == null) {
 			loadedAssemblies = new Dictionary<string, Assembly>();

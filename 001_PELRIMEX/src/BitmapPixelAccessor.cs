@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 internal sealed class BitmapPixelAccessor {
 
-	private struct Pixel2 {
+	private struct Pixel {
 
 		public byte blue;
 
@@ -27,17 +27,17 @@ internal sealed class BitmapPixelAccessor {
 
 	private unsafe byte* scan0;
 
-	private unsafe Pixel2* current;
+	private unsafe Pixel* current;
 
 	public unsafe BitmapPixelAccessor(Bitmap img) {
-		scan0 = (byte*)null;
+		scan0 = null;
 		current = null;
 		bitmap = img;
 	}
 
 	public unsafe void LockPixels() {
 		Rectangle rectangle = new Rectangle(Point.Empty, bitmap.Size);
-		stride = rectangle.Width * sizeof(Pixel2);
+		stride = rectangle.Width * sizeof(Pixel);
 		if (stride % 4 != 0) {
 			stride = 4 * (stride / 4 + 1);
 		}
@@ -46,7 +46,7 @@ internal sealed class BitmapPixelAccessor {
 	}
 
 	public unsafe Color GetPixel(int x, int y) {
-		current = (Pixel2*)(scan0 + y * stride + x * sizeof(Pixel2));
+		current = (Pixel*)(scan0 + y * stride + x * sizeof(Pixel));
 		return Color.FromArgb(current->alpha, current->red, current->green, current->blue);
 	}
 
@@ -56,7 +56,7 @@ internal sealed class BitmapPixelAccessor {
 	}
 
 	public unsafe void SetPixel(int x, int y, Color val) {
-		Pixel2* ptr = (Pixel2*)(scan0 + y * stride + x * sizeof(Pixel2));
+		Pixel* ptr = (Pixel*)(scan0 + y * stride + x * sizeof(Pixel));
 		ptr->alpha = val.A;
 		ptr->red = val.R;
 		ptr->green = val.G;

@@ -3,9 +3,6 @@ using System.Windows.Forms;
 
 public sealed class BrowserLauncher {
 
-	public BrowserLauncher() {
-	}
-
 	public static void OpenDefaultPage(bool showmsg) {
 		try {
 			System.Diagnostics.Process.Start(ResourceStrings.ResolveString(53112573));

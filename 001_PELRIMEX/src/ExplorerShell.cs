@@ -4,30 +4,27 @@ using System;
 public sealed class ExplorerShell {
 
 	[DllImport("shell32.dll", EntryPoint = "ILCreateFromPathW", CharSet = CharSet.Auto)]
-	private static extern IntPtr ILCreateFromPath(string String1);
+	private static extern IntPtr ILCreateFromPath(string pszPath);
 
 	[DllImport("shell32.dll", EntryPoint = "SHOpenFolderAndSelectItems")]
-	private static extern int SHOpenFolderAndSelectItems(IntPtr Int1, int Int2, IntPtr Int3, int Int4);
+	private static extern int SHOpenFolderAndSelectItems(IntPtr pidlFolder, int cidl, IntPtr apidl, int dwFlags);
 
 	[DllImport("shell32.dll", EntryPoint = "ILFree")]
-	private static extern void ILFree(IntPtr Int1);
+	private static extern void ILFree(IntPtr pidl);
 
 	[DllImport("user32.dll", EntryPoint = "GetWindowThreadProcessId")]
-	private static extern uint GetWindowThreadProcessId(IntPtr Int1, out uint UInt1);
-
-	public ExplorerShell() {
-	}
+	private static extern uint GetWindowThreadProcessId(IntPtr hWnd, out uint lpdwProcessId);
 
 	public static int GetProcessIdFromWindow(IntPtr hWnd) {
-		GetWindowThreadProcessId(hWnd, out var p);
-		return (int)p;
+		GetWindowThreadProcessId(hWnd, out var processId);
+		return (int)processId;
 	}
 
 	public static void RevealInExplorer(string path) {
-		IntPtr num = ILCreateFromPath(path);
-		if (num != IntPtr.Zero) {
-			SHOpenFolderAndSelectItems(num, 0, IntPtr.Zero, 0);
-			ILFree(num);
+		IntPtr pidl = ILCreateFromPath(path);
+		if (pidl != IntPtr.Zero) {
+			SHOpenFolderAndSelectItems(pidl, 0, IntPtr.Zero, 0);
+			ILFree(pidl);
 		}
 	}
 }

@@ -12,9 +12,6 @@ public sealed class FileAssociationRegistry {
 	[DllImport("Kernel32.dll", EntryPoint = "GetShortPathName", CharSet = CharSet.Auto)]
 	private static extern uint GetShortPathName(string String1, [Out] StringBuilder StringBuilder1, uint UInt1);
 
-	public FileAssociationRegistry() {
-	}
-
 	private static string GetShortPath(string path) {
 		StringBuilder stringBuilder = new StringBuilder(1000);
 		uint uInt = (uint)stringBuilder.Capacity;

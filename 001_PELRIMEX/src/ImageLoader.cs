@@ -57,8 +57,7 @@ internal sealed class ImageLoader : BackgroundPoller
                             break;
                     }
                 }
-                ColorMode mode = colorMode;
-                if (mode == ColorMode.Grayscale)
+                if (colorMode == ColorMode.Grayscale)
                 {
                     Image original = image;
                     image = ImageTools.ToGrayscale(image);

@@ -4,10 +4,6 @@ using System.Drawing.Imaging;
 
 public sealed class ImageTools
 {
-    public ImageTools()
-    {
-    }
-
     public static Bitmap Colorize(Bitmap bitmap, Color tint, bool skipGray, bool useBrightest, bool fillDarker) {
         int red = tint.R;
         int green = tint.G;

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 public static class SleepPreventer {
 
 	[DllImport("kernel32.dll", EntryPoint = "SetThreadExecutionState", CharSet = CharSet.Auto, SetLastError = true)]
-	private static extern int SetThreadExecutionState(uint UInt1);
+	private static extern int SetThreadExecutionState(uint esFlags);
 
 	private static uint continuousFlag;
 

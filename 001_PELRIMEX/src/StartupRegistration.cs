@@ -3,9 +3,6 @@ using System.Windows.Forms;
 
 public sealed class StartupRegistration {
 
-	public StartupRegistration() {
-	}
-
 	public static bool IsStartupEnabled(bool atcurrentusr) {
 		try {
 			RegistryKey val = ((!atcurrentusr) ? Registry.LocalMachine.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: false) : Registry.CurrentUser.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: false));

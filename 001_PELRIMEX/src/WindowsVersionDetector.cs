@@ -1,9 +1,6 @@
 using System;
 
-public sealed partial class WindowsVersionDetector {
-
-	public WindowsVersionDetector() {
-	}
+public sealed class WindowsVersionDetector {
 
 	public static WindowsVersion GetWindowsVersion() {
 		switch (Environment.OSVersion.Version.Major) {
@@ -24,14 +21,14 @@ public sealed partial class WindowsVersionDetector {
 				break;
 			}
 			case 5: {
-				int minor2 = Environment.OSVersion.Version.Minor;
-				if (minor2 == 1) {
+				int minor = Environment.OSVersion.Version.Minor;
+				if (minor == 1) {
 					return WindowsVersion.WindowsXP;
 				}
-				if (minor2 == 2) {
+				if (minor == 2) {
 					return WindowsVersion.WindowsServer2003;
 				}
-				if (minor2 == 0) {
+				if (minor == 0) {
 					return WindowsVersion.Windows2000;
 				}
 				break;
