@@ -12,54 +12,54 @@ public sealed class AssemblyLoader {
 		if (loadedAssemblies == null) {
 			loadedAssemblies = new Dictionary<string, Assembly>();
 		}
-		byte[] array = null;
+		byte[] bytes = null;
 		Assembly assembly = null;
 		using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(rsrclib)) {
 			if (stream == null) {
 				throw new Exception(rsrclib + ResourceStrings.ResolveString(53112677));
 			}
-			array = new byte[(int)stream.Length];
-			stream.Read(array, 0, (int)stream.Length);
+			bytes = new byte[(int)stream.Length];
+			stream.Read(bytes, 0, (int)stream.Length);
 			try {
-				assembly = Assembly.Load(array);
+				assembly = Assembly.Load(bytes);
 				loadedAssemblies.Add(assembly.FullName, assembly);
 				return;
 			}
 			catch {
 			}
 		}
-		bool flag = false;
-		string text = default(string);
-		using (SHA1CryptoServiceProvider val = new SHA1CryptoServiceProvider()) {
-			string text2 = BitConverter.ToString(val.ComputeHash(array)).Replace(ResourceStrings.ResolveString(53112606), string.Empty);
-			text = Path.GetTempPath() + temppath;
-			if (File.Exists(text)) {
-				byte[] array2 = File.ReadAllBytes(text);
-				string text3 = BitConverter.ToString(val.ComputeHash(array2)).Replace(ResourceStrings.ResolveString(53112606), string.Empty);
-				if (text2 == text3) {
-					flag = true;
+		bool fileOk = false;
+		string tempFile;
+		using (SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider()) {
+			string fileHash = BitConverter.ToString(sha1.ComputeHash(bytes)).Replace(ResourceStrings.ResolveString(53112606), string.Empty);
+			tempFile = Path.GetTempPath() + temppath;
+			if (File.Exists(tempFile)) {
+				byte[] tempBytes = File.ReadAllBytes(tempFile);
+				string tempFileHash = BitConverter.ToString(sha1.ComputeHash(tempBytes)).Replace(ResourceStrings.ResolveString(53112606), string.Empty);
+				if (fileHash == tempFileHash) {
+					fileOk = true;
 				}
 				else {
-					flag = false;
+					fileOk = false;
 				}
 			}
 			else {
-				flag = false;
+				fileOk = false;
 			}
 		}
-		if (!flag) {
-			File.WriteAllBytes(text, array);
+		if (!fileOk) {
+			File.WriteAllBytes(tempFile, bytes);
 		}
-		assembly = Assembly.LoadFile(text);
+		assembly = Assembly.LoadFile(tempFile);
 		loadedAssemblies.Add(assembly.FullName, assembly);
 	}
 
-	public static Assembly FindLoadedAssembly(string assmblyName) {
+	public static Assembly FindLoadedAssembly(string assemblyName) {
 		if (loadedAssemblies == null || loadedAssemblies.Count == 0) {
 			return null;
 		}
-		if (loadedAssemblies.ContainsKey(assmblyName)) {
-			return loadedAssemblies[assmblyName];
+		if (loadedAssemblies.ContainsKey(assemblyName)) {
+			return loadedAssemblies[assemblyName];
 		}
 		return null;
 	}

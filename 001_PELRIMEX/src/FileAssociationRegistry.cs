@@ -7,70 +7,69 @@ using System.Runtime.InteropServices;
 public sealed class FileAssociationRegistry {
 
 	[DllImport("shell32.dll", EntryPoint = "SHChangeNotify", CharSet = CharSet.Auto, SetLastError = true)]
-	private static extern void SHChangeNotify(uint UInt1, uint UInt2, IntPtr IntPtr1, IntPtr IntPtr2);
+	private static extern void SHChangeNotify(uint wEventId, uint uFlags, IntPtr dwItem1, IntPtr dwItem2);
 
 	[DllImport("Kernel32.dll", EntryPoint = "GetShortPathName", CharSet = CharSet.Auto)]
-	private static extern uint GetShortPathName(string String1, [Out] StringBuilder StringBuilder1, uint UInt1);
+	private static extern uint GetShortPathName(string lpszLongPath, [Out] StringBuilder lpszShortPath, uint cchBuffer);
 
 	private static string GetShortPath(string path) {
 		StringBuilder stringBuilder = new StringBuilder(1000);
-		uint uInt = (uint)stringBuilder.Capacity;
-		GetShortPathName(path, stringBuilder, uInt);
+		GetShortPathName(path, stringBuilder, (uint)stringBuilder.Capacity);
 		return stringBuilder.ToString();
 	}
 
 	private static void DeleteKeyTree(RegistryKey parentKey, string keyName) {
 		if (parentKey != null) {
-			bool flag = false;
-			RegistryKey val = parentKey.OpenSubKey(keyName, writable: true);
-			if (val != null) {
-				string[] subKeyNames = val.GetSubKeyNames();
+			bool exists = false;
+			RegistryKey key = parentKey.OpenSubKey(keyName, writable: true);
+			if (key != null) {
+				string[] subKeyNames = key.GetSubKeyNames();
 				foreach (string subKeyName in subKeyNames) {
-					DeleteKeyTree(val, subKeyName);
+					DeleteKeyTree(key, subKeyName);
 				}
-				flag = true;
+				exists = true;
 			}
-			if (flag) {
+			if (exists) {
 				parentKey.DeleteSubKeyTree(keyName);
 			}
 		}
 	}
 
-	public static bool IsRegistered(string Fileutype, bool showmsg) {
+	public static bool IsRegistered(string fileType, bool showmsg) {
 		string executablePath = Application.ExecutablePath;
-		string right = ResourceStrings.ResolveString(53112763) + Application.ProductName + Fileutype;
+		string progId = ResourceStrings.ResolveString(53112763) + Application.ProductName + fileType;
 		try {
-			RegistryKey val = Registry.CurrentUser;
-			if (val == null) {
+			RegistryKey userKey = Registry.CurrentUser;
+			if (userKey == null) {
 				return false;
 			}
-			RegistryKey val2 = val.OpenSubKey(ResourceStrings.ResolveString(53112396) + Fileutype);
-			if (val2 != null) {
-				RegistryKey val3 = val2.OpenSubKey(ResourceStrings.ResolveString(53112329));
-				if (val3 != null) {
-					string text = val3.GetValue(ResourceStrings.ResolveString(53112344)).ToString();
-					if (!string.IsNullOrEmpty(text)) {
-						return text == right;
+			RegistryKey fileExtsKey = userKey.OpenSubKey(ResourceStrings.ResolveString(53112396) + fileType);
+			if (fileExtsKey != null) {
+				RegistryKey userChoiceKey = fileExtsKey.OpenSubKey(ResourceStrings.ResolveString(53112329));
+				if (userChoiceKey != null) {
+					string userChoice = userChoiceKey.GetValue(ResourceStrings.ResolveString(53112344)).ToString();
+					if (!string.IsNullOrEmpty(userChoice)) {
+						return userChoice == progId;
 					}
 				}
 			}
-			RegistryKey val4 = val.OpenSubKey(ResourceStrings.ResolveString(53112367));
-			if (val4 == null) {
+			RegistryKey classesKey = userKey.OpenSubKey(ResourceStrings.ResolveString(53112367));
+			if (classesKey == null) {
 				return false;
 			}
-			RegistryKey val5 = val4.OpenSubKey(Fileutype);
-			if (val5 == null || val5.GetValue(string.Empty).ToString() != right) {
+			RegistryKey typeKey = classesKey.OpenSubKey(fileType);
+			if (typeKey == null || typeKey.GetValue(string.Empty).ToString() != progId) {
 				return false;
 			}
-			RegistryKey val6 = val4.OpenSubKey(right);
-			if (val6 == null) {
+			RegistryKey progIdKey = classesKey.OpenSubKey(progId);
+			if (progIdKey == null) {
 				return false;
 			}
-			RegistryKey val7 = val6.OpenSubKey(ResourceStrings.ResolveString(53112372));
-			if (val7 == null) {
+			RegistryKey commandKey = progIdKey.OpenSubKey(ResourceStrings.ResolveString(53112372));
+			if (commandKey == null) {
 				return false;
 			}
-			return val7.GetValue(string.Empty, null).ToString().Equals(GetShortPath(executablePath) + ResourceStrings.ResolveString(53112543), StringComparison.OrdinalIgnoreCase);
+			return commandKey.GetValue(string.Empty, null).ToString().Equals(GetShortPath(executablePath) + ResourceStrings.ResolveString(53112543), StringComparison.OrdinalIgnoreCase);
 		}
 		catch (Exception ex) {
 			if (showmsg) {
@@ -80,28 +79,28 @@ public sealed class FileAssociationRegistry {
 		return false;
 	}
 
-	public static bool Register(string Fileutype, string description, string openwith) {
+	public static bool Register(string fileType, string description, string iconPath) {
 		string executablePath = Application.ExecutablePath;
-		string text = ResourceStrings.ResolveString(53112763) + Application.ProductName + Fileutype;
+		string progId = ResourceStrings.ResolveString(53112763) + Application.ProductName + fileType;
 		try {
-			RegistryKey val = Registry.CurrentUser;
-			RegistryKey val2 = val.OpenSubKey(ResourceStrings.ResolveString(53112367), writable: true);
-			RegistryKey val3 = val2.CreateSubKey(Fileutype);
-			val3.SetValue(string.Empty, text);
-			RegistryKey val4 = val2.CreateSubKey(text);
-			val4.SetValue(string.Empty, description);
-			if (openwith == null) {
-				DeleteKeyTree(val4, ResourceStrings.ResolveString(53112531));
+			RegistryKey userKey = Registry.CurrentUser;
+			RegistryKey classesKey = userKey.OpenSubKey(ResourceStrings.ResolveString(53112367), writable: true);
+			RegistryKey typeKey = classesKey.CreateSubKey(fileType);
+			typeKey.SetValue(string.Empty, progId);
+			RegistryKey progIdKey = classesKey.CreateSubKey(progId);
+			progIdKey.SetValue(string.Empty, description);
+			if (iconPath == null) {
+				DeleteKeyTree(progIdKey, ResourceStrings.ResolveString(53112531));
 			}
 			else {
-				RegistryKey val5 = val4.CreateSubKey(ResourceStrings.ResolveString(53112531));
-				val5.SetValue(string.Empty, GetShortPath(openwith));
+				RegistryKey iconKey = progIdKey.CreateSubKey(ResourceStrings.ResolveString(53112531));
+				iconKey.SetValue(string.Empty, GetShortPath(iconPath));
 			}
-			RegistryKey val6 = val4.CreateSubKey(ResourceStrings.ResolveString(53112372));
-			val6.SetValue(string.Empty, GetShortPath(executablePath) + ResourceStrings.ResolveString(53112543));
-			RegistryKey val7 = val.OpenSubKey(ResourceStrings.ResolveString(53112396) + Fileutype, writable: true);
-			if (val7 != null) {
-				val7.DeleteSubKey(ResourceStrings.ResolveString(53112329), throwOnMissingSubKey: false);
+			RegistryKey commandKey = progIdKey.CreateSubKey(ResourceStrings.ResolveString(53112372));
+			commandKey.SetValue(string.Empty, GetShortPath(executablePath) + ResourceStrings.ResolveString(53112543));
+			RegistryKey fileExtsKey = userKey.OpenSubKey(ResourceStrings.ResolveString(53112396) + fileType, writable: true);
+			if (fileExtsKey != null) {
+				fileExtsKey.DeleteSubKey(ResourceStrings.ResolveString(53112329), throwOnMissingSubKey: false);
 			}
 			SHChangeNotify(134217728u, 0u, IntPtr.Zero, IntPtr.Zero);
 		}
@@ -112,22 +111,21 @@ public sealed class FileAssociationRegistry {
 		return true;
 	}
 
-	public static bool Unregister(string Fileutype, bool showmsg) {
-		string text = Application.ExecutablePath;
-		string name = ResourceStrings.ResolveString(53112763) + Application.ProductName + Fileutype;
+	public static bool Unregister(string fileType, bool showmsg) {
+		string progId = ResourceStrings.ResolveString(53112763) + Application.ProductName + fileType;
 		try {
-			RegistryKey val = Registry.CurrentUser;
-			if (val == null) {
+			RegistryKey userKey = Registry.CurrentUser;
+			if (userKey == null) {
 				return false;
 			}
-			RegistryKey val2 = val.OpenSubKey(ResourceStrings.ResolveString(53112367), writable: true);
-			if (val2 == null) {
+			RegistryKey classesKey = userKey.OpenSubKey(ResourceStrings.ResolveString(53112367), writable: true);
+			if (classesKey == null) {
 				return false;
 			}
-			DeleteKeyTree(val2, name);
-			RegistryKey val3 = val.OpenSubKey(ResourceStrings.ResolveString(53112396) + Fileutype, writable: true);
-			if (val3 != null) {
-				val3.DeleteSubKey(ResourceStrings.ResolveString(53112329), throwOnMissingSubKey: false);
+			DeleteKeyTree(classesKey, progId);
+			RegistryKey fileExtsKey = userKey.OpenSubKey(ResourceStrings.ResolveString(53112396) + fileType, writable: true);
+			if (fileExtsKey != null) {
+				fileExtsKey.DeleteSubKey(ResourceStrings.ResolveString(53112329), throwOnMissingSubKey: false);
 			}
 			SHChangeNotify(134217728u, 0u, IntPtr.Zero, IntPtr.Zero);
 			return true;

@@ -5,9 +5,9 @@ public sealed class StartupRegistration {
 
 	public static bool IsStartupEnabled(bool atcurrentusr) {
 		try {
-			RegistryKey val = ((!atcurrentusr) ? Registry.LocalMachine.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: false) : Registry.CurrentUser.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: false));
-			string text = (string)val.GetValue(Application.ProductName + ResourceStrings.ResolveString(53111878));
-			val.Close();
+			RegistryKey key = ((!atcurrentusr) ? Registry.LocalMachine.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: false) : Registry.CurrentUser.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: false));
+			string text = (string)key.GetValue(Application.ProductName + ResourceStrings.ResolveString(53111878));
+			key.Close();
 			if (text != null && text == Application.ExecutablePath) {
 				return true;
 			}
@@ -20,17 +20,17 @@ public sealed class StartupRegistration {
 
 	public static bool SetStartupEnabled(bool atcurrentusr, bool enable) {
 		try {
-			RegistryKey val = ((!atcurrentusr) ? Registry.LocalMachine.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: true) : Registry.CurrentUser.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: true));
+			RegistryKey key = ((!atcurrentusr) ? Registry.LocalMachine.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: true) : Registry.CurrentUser.OpenSubKey(ResourceStrings.ResolveString(53112218), writable: true));
 			if (enable) {
-				val.SetValue(Application.ProductName + ResourceStrings.ResolveString(53111878), Application.ExecutablePath);
-				val.Close();
+				key.SetValue(Application.ProductName + ResourceStrings.ResolveString(53111878), Application.ExecutablePath);
+				key.Close();
 				return true;
 			}
 			string text = Application.ProductName + ResourceStrings.ResolveString(53111878);
-			if (val.GetValue(text) != null) {
-				val.DeleteValue(text, throwOnMissingValue: false);
+			if (key.GetValue(text) != null) {
+				key.DeleteValue(text, throwOnMissingValue: false);
 			}
-			val.Close();
+			key.Close();
 			return true;
 		}
 		catch {

@@ -14,17 +14,17 @@ internal sealed class UpdateChecker : BackgroundPoller {
 	}
 
 	protected override void DoWork(object param) {
-		bool flag = false;
-		bool flag2 = false;
-		AppVersion left;
+		bool newer = false;
+		bool installerStarted = false;
+		AppVersion latest;
 		string responseUri = string.Empty;
 		string messages = ResourceStrings.ResolveString(53105098);
 		try {
 			using (WebResponse response = WebRequest.Create(ResourceStrings.ResolveString(53105044)).GetResponse()) {
 				StreamReader streamReader = new StreamReader(response.GetResponseStream(), Encoding.Unicode);
 				try {
-					left = new AppVersion(streamReader.ReadLine());
-					if (flag = (left > new AppVersion(Application.ProductVersion))) {
+					latest = new AppVersion(streamReader.ReadLine());
+					if (newer = (latest > new AppVersion(Application.ProductVersion))) {
 						responseUri = streamReader.ReadLine();
 						messages = streamReader.ReadToEnd();
 					}
@@ -33,23 +33,22 @@ internal sealed class UpdateChecker : BackgroundPoller {
 					streamReader.Dispose();
 				}
 			}
-			if (flag) {
-				string text = Path.GetTempPath() + Startup.Separator + ResourceStrings.ResolveString(53104734) + left + ResourceStrings.ResolveString(53104746);
+			if (newer) {
+				string installer = Path.GetTempPath() + Startup.Separator + ResourceStrings.ResolveString(53104734) + latest + ResourceStrings.ResolveString(53104746);
 				try {
-					File.Delete(text);
+					File.Delete(installer);
 				}
 				catch {
 				}
 				using (WebClient webClient = new WebClient()) {
-					webClient.DownloadFile(responseUri, text);
+					webClient.DownloadFile(responseUri, installer);
 				}
-				TextViewerForm val = new TextViewerForm(ResourceStrings.ResolveString(53104767) + left + Environment.NewLine + Environment.NewLine + messages, true);
+				TextViewerForm viewer = new TextViewerForm(ResourceStrings.ResolveString(53104767) + latest + Environment.NewLine + Environment.NewLine + messages, true);
 				try {
-					DialogResult dialogResult = val.ShowDialog();
-					switch (dialogResult) {
+					switch (viewer.ShowDialog()) {
 						case DialogResult.OK:
-							System.Diagnostics.Process.Start(text, ResourceStrings.ResolveString(53104703));
-							flag2 = true;
+							System.Diagnostics.Process.Start(installer, ResourceStrings.ResolveString(53104703));
+							installerStarted = true;
 							break;
 						case DialogResult.Yes:
 							BrowserLauncher.OpenUrl(ResourceStrings.ResolveString(53104651), true);
@@ -57,7 +56,7 @@ internal sealed class UpdateChecker : BackgroundPoller {
 					}
 				}
 				finally {
-					val.Dispose();
+					viewer.Dispose();
 				}
 			}
 			else {
@@ -74,25 +73,25 @@ internal sealed class UpdateChecker : BackgroundPoller {
 				}
 			}
 		}
-		catch (Exception ex2) {
-			ShowMessage(Application.ProductName + ResourceStrings.ResolveString(53104845) + ex2.Message);
+		catch (Exception ex) {
+			ShowMessage(Application.ProductName + ResourceStrings.ResolveString(53104845) + ex.Message);
 		}
 		Startup.UpdateGate.Dispose();
-		if (flag2) {
+		if (installerStarted) {
 			Application.Exit();
 		}
 	}
 
 	private void ShowMessage(string messages) {
-		TextViewerForm val = new TextViewerForm(messages, false);
+		TextViewerForm viewer = new TextViewerForm(messages, false);
 		try {
-			if (val.ShowDialog() != DialogResult.Yes) {
+			if (viewer.ShowDialog() != DialogResult.Yes) {
 				return;
 			}
 			BrowserLauncher.OpenUrl(ResourceStrings.ResolveString(53104822), true);
 		}
 		finally {
-			val.Dispose();
+			viewer.Dispose();
 		}
 	}
 }
