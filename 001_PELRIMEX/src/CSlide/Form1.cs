@@ -1,5 +1,3 @@
-using System.Timers;
-using System.Windows.Forms;
 namespace CSlide {
     internal enum ImageEffect {
         None, 
