@@ -335,7 +335,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 				case Keys.F1:
 					cursorTimer.Enabled = false;
 					ShowCursor();
-					ShowOptions(true);
+					ShowAbout(true);
 					cursorTimer.Enabled = true;
 					break;
 				case Keys.F2:
@@ -795,7 +795,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		this.intervalTextBox.Font = mainMenu.Font = imageContextMenu.Font = this.zoomMenu.Font = this.toolbar.Font = Startup.GetUiFont();
 	}
 
-	public void UpdateZoomMenuPadding() {
+	public void UpdateSlideshowItem() {
 		Int32 verticalPadding = 7;
 		if (Startup.ToolbarPosition == 0)
 		{
@@ -834,7 +834,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 	public void RefreshMenuLayout() {
 		this.ApplyFonts();
-		this.UpdateZoomMenuPadding();
+		this.UpdateSlideshowItem();
 		this.ResizeIntervalBox();
 	}
 
@@ -873,7 +873,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 
 	public void ApplyIcons() {
 		this.CreateBlankIcon();
-		this.UpdateZoomMenuPadding();
+		this.UpdateSlideshowItem();
 		foreach (ToolStripItem item in this.mainMenu.Items)
 		{
 			if (item is ToolStripMenuItem)
@@ -1372,11 +1372,11 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 			{
 				if (WindowsVersionDetector.GetWindowsVersion() == WindowsVersionDetector.WindowsVersion.WindowsXP)
 				{
-					ShellLauncher.ExecuteAsAdmin(currentFile, ResourceStrings.ResolveString(53107815));
+					ShellLauncher.Execute(currentFile, ResourceStrings.ResolveString(53107815));
 				}
 				else
 				{
-					ShellLauncher.ExecuteAsAdmin(currentFile, ResourceStrings.ResolveString(53107829));
+					ShellLauncher.Execute(currentFile, ResourceStrings.ResolveString(53107829));
 				}
 			}
 		}
@@ -1879,7 +1879,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	private void ToggleSlideshow() {
 		slideshowTimer.Enabled = !slideshowTimer.Enabled;
 		ApplyControlColors();
-		UpdateZoomMenuPadding();
+		UpdateSlideshowItem();
 		Int32 size = Startup.ToolbarIconSize;
 		if (Startup.IsDefaultAccent())
 		{
@@ -2240,7 +2240,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 		}
 	}
 
-	private void ShowOptions(Boolean openedByKey) {
+	private void ShowAbout(Boolean openedByKey) {
 		var dialog = new CSlide.FormAbout(openedByKey ? 1 : 0);
 		try
 		{
@@ -2730,7 +2730,7 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	private void OptionsItemClick(Object sender, EventArgs e) {
-		ShowOptions(false);
+		ShowAbout(false);
 	}
 
 	protected override void Dispose(Boolean disposing) {

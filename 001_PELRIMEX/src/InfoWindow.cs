@@ -103,7 +103,7 @@ public sealed class InfoWindow : Form
         {
             Startup.ToolbarPosition = (byte)value;
             viewer.ApplyMenuLayout();
-            viewer.UpdateZoomMenuPadding();
+            viewer.UpdateSlideshowItem();
         });
         AddNumber("ToolbarIconSize", "Icon size", Startup.ToolbarIconSize, 16, 64, delegate(int value)
         {
@@ -114,7 +114,7 @@ public sealed class InfoWindow : Form
         {
             Startup.ToolbarDisplayStyle = (byte)value;
             viewer.ApplyDisplayStyle();
-            viewer.UpdateZoomMenuPadding();
+            viewer.UpdateSlideshowItem();
         });
         AddChoice("ToolbarTextRelation", "Text", new string[] { "Under the icon", "Above the icon", "Right of the icon", "Left of the icon" }, Startup.ToolbarTextRelation, delegate(int value)
         {

@@ -5,7 +5,7 @@ public sealed class ShellLauncher
     [DllImport("shell32.dll", CharSet = CharSet.Auto)]
     private static extern bool ShellExecuteEx(ref ShellInterop.ShellExecuteInfo lpExecInfo);
 
-    public static bool ExecuteAsAdmin(string file, string parameters)
+    public static bool Execute(string file, string parameters)
     {
         ShellInterop.ShellExecuteInfo lpExecInfo = new ShellInterop.ShellExecuteInfo();
         lpExecInfo.Size = Marshal.SizeOf(lpExecInfo);
