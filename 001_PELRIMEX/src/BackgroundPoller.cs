@@ -161,9 +161,7 @@ public class BackgroundPoller
         if (!running)
         {
             running = true;
-            workerThread = null;
-            ParameterizedThreadStart ts = DoWork;
-            workerThread = new Thread(ts);
+            workerThread = new Thread(DoWork);
             workerThread.IsBackground = isBackground;
             workerThread.Start(this);
             pollTimer.Enabled = true;

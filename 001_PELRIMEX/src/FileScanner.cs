@@ -40,10 +40,8 @@ internal sealed class FileScanner {
 			if (count > 0) {
 				worker.ReportProgress(count, Startup.SortPaths(selection.Files));
 			}
-			using (List<string>.Enumerator enumerator = selection.Folders.GetEnumerator()) {
-				while (enumerator.MoveNext()) {
-					ScanTree(enumerator.Current);
-				}
+			foreach (string folder in selection.Folders) {
+				ScanTree(folder);
 			}
 		}
 	}

@@ -2258,7 +2258,6 @@ public sealed class ImageViewer: PELRIMEX.Com.SnapForm {
 	}
 
 	private void HandleScanProgress(Object sender, ProgressChangedEventArgs e) {
-		batch = null;
 		batch = e.UserState as List<String>;
 		sortedFiles.AddRange(batch);
 		var random = new Random();
