@@ -1137,13 +1137,13 @@ namespace Translate
                             case 1: bw.Write((UInt16)RowData.TextID); break;
                             case 2: bw.Write(RowData.TextID); break;
                         }
-                        List<RowData> jws;
-                        int selections, bytesL;
+                        List<RowData> rows;
+                        int rowCount, bytesL;
                         for (int i = 0; i < LangSize; i++)
                         {
                             if (Lang[i].IsSectionTitle)
                             {
-                                jws = GetRowsInSection(i);
+                                rows = GetRowsInSection(i);
                                 if (RowData.SectionID > 255)
                                 {
                                     bw.Write((UInt16)Lang[i].ID);
@@ -1155,16 +1155,16 @@ namespace Translate
                                 bytes = enc.GetBytes(Lang[i].To.Length > 0 ? Lang[i].To : Lang[i].From);
                                 bw.Write((byte)(bytes.Length - 1));
                                 bw.Write(bytes);
-                                bw.Write((byte)(selections = jws.Count));
-                                for (int j = 0; j < selections; j++)
+                                bw.Write((byte)(rowCount = rows.Count));
+                                for (int j = 0; j < rowCount; j++)
                                 {
                                     switch (ix)
                                     {
-                                        case 0: bw.Write((byte)jws[j].ID); break;
-                                        case 1: bw.Write((UInt16)jws[j].ID); break;
-                                        case 2: bw.Write(jws[j].ID); break;
+                                        case 0: bw.Write((byte)rows[j].ID); break;
+                                        case 1: bw.Write((UInt16)rows[j].ID); break;
+                                        case 2: bw.Write(rows[j].ID); break;
                                     }
-                                    bytes = enc.GetBytes(jws[j].To.Length > 0 ? jws[j].To : "-");
+                                    bytes = enc.GetBytes(rows[j].To.Length > 0 ? rows[j].To : "-");
                                     if ((bytesL = bytes.Length) > 255)
                                     {
                                         bw.Write((byte)0);
